@@ -65,8 +65,16 @@ namespace ProcessCommander
         private RegistryMonitor registryMonitor4 = new RegistryMonitor(Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run"));
         private RegistryMonitor registryMonitor5;
 
+        /// <summary>
+        /// The user's Startup folder, taken once. Mono names none, so then the per-user folder
+        /// that Windows keeps under ApplicationData is used.
+        /// </summary>
+        static string startupPath = Environment.GetFolderPath(Environment.SpecialFolder.Startup) != string.Empty
+            ? Environment.GetFolderPath(Environment.SpecialFolder.Startup)
+            : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Microsoft", "Windows", "Start Menu", "Programs", "Startup");
+
         private FileSystemWatcher fileMonitor = new FileSystemWatcher
-            (Environment.GetFolderPath(Environment.SpecialFolder.Startup), "*.lnk");
+            (startupPath, "*.lnk");
 
         private ImageList images = new ImageList();
 
@@ -268,7 +276,7 @@ namespace ProcessCommander
             List<KeyValuePair<string, string>> tags = new List<KeyValuePair<string, string>>();
             tags.Add(new KeyValuePair<string, string>("title", "Programy po spuštění Windows"));
             tags.Add(new KeyValuePair<string, string>("startTable", "4"));
-            tags.Add(new KeyValuePair<string, string>("th", "Aplikace*left;Parametry*letf;Root*center;Načteno z*left"));
+            tags.Add(new KeyValuePair<string, string>("th", "Aplikace*left;Parametry*left;Root*center;Načteno z*left"));
 
             // The cell order must match the four columns: program, parameters, root and source.
             foreach (ListViewItem item in App.GetAllItems(UnitId))
@@ -464,7 +472,7 @@ namespace ProcessCommander
             // When there is a selection, only the first selected item is considered.
             ListView.SelectedListViewItemCollection itms = App.GetSelectedItems(UnitId);
 
-            if (itms != null)
+            if (itms != null && itms.Count > 0)
             {
                 itmRemove.Enabled = true;
 
@@ -491,7 +499,7 @@ namespace ProcessCommander
         {
             ListView.SelectedListViewItemCollection itms = App.GetSelectedItems(UnitId);
 
-            if (itms != null)
+            if (itms != null && itms.Count > 0)
             {
                 if (Msg.ShowQuestion("Chcete odstranit aplikaci " + itms[0].SubItems[0].Text + " ?") == DialogResult.Yes)
                 {
@@ -539,7 +547,7 @@ namespace ProcessCommander
         {
             ListView.SelectedListViewItemCollection itms = App.GetSelectedItems(UnitId);
 
-            if (itms != null)
+            if (itms != null && itms.Count > 0)
             {
                 // Shortcut entries ("-") are ignored, because the Modify dialog edits a registry
                 // value only.
@@ -819,7 +827,7 @@ namespace ProcessCommander
             }
 
             // ************* Automatické *************** //
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
+            string path = startupPath;
 
             foreach (string item in Directory.GetFiles(path, "*.lnk"))
             {
