@@ -10,6 +10,7 @@ using Microsoft.Win32;
 using ProcessCommander.AppBase;
 using ProcessCommander.AppSettings;
 using ProcessCommander.Design;
+using ProcessCommander.Units;
 using ProcessCommander.Units.UnitCore;
 using Xunit;
 using NewAppForm = SM21::ProcessCommander.NewAppForm;
@@ -50,6 +51,7 @@ namespace ProcessCommander.Tests
             File.Delete(Path.Combine(folder, name + ".lnk"));
             if (unit != null)
                 unit.Close();
+            File.Delete(Path.Combine(Application.StartupPath, "Units", "UnitList.txt"));
             host.Dispose();
         }
 
@@ -62,6 +64,7 @@ namespace ProcessCommander.Tests
             string units = Path.Combine(Application.StartupPath, "Units");
             Directory.CreateDirectory(units);
             File.Copy(typeof(UnitMain).Assembly.Location, Path.Combine(units, "SM21.dll"), true);
+            File.Copy(Path.Combine(Application.StartupPath, "SM21.pcdr"), Path.Combine(units, "SM21.pcdr"), true);
             File.WriteAllText(Path.Combine(units, "UnitList.txt"), "SM21;|Current|Units\\SM21.pcdr\n");
             app = new ApplicationObject();
             MenuStrip menu = new MenuStrip();
@@ -70,7 +73,6 @@ namespace ProcessCommander.Tests
             Timer guard = OnDialog(f => f.Close());
             app.LoadUnits(800, ref menu, ref context);
             guard.Dispose();
-            File.Delete(Path.Combine(units, "UnitList.txt"));
 
             unit = (UnitMain)app.Units.Single().UnitInterface;
             id = app.Units[0].UnitId;
@@ -156,6 +158,7 @@ namespace ProcessCommander.Tests
             File.WriteAllText(Path.Combine(folder, name + ".lnk"), string.Empty);
             Load();
 
+            Assert.Equal("SM21", new UnitDescriptor(app.GetDescriptorByCodeName("SM21")).CodeName);
             Assert.Equal(new[] { name, "\"/opt/" + name + ".exe\" /min", "HKLM", Keys + "Run" }, Row(name).SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
             Assert.Equal(new[] { "-", "-", Path.Combine(folder, name + ".lnk") }, Row(name + ".lnk").SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text));
             Assert.True(app.GetImageList(id).Images.ContainsKey(name + ".lnk"));

@@ -13,7 +13,7 @@ namespace ProcessCommander
         exCheckBox[] checkBoxes = new exCheckBox[names.Length];
 
         public SettingsForm()
-            : base("Nastavení - Programy po spuštění Windows", 330, 150)
+            : base("Nastavení - Programy po spuštění Windows", 330, 125)
         {
             string[] texts = new string[] { "Oznamovat nové aplikace", "Oznamovat odstraněné aplikace", "Oznamovat změněné aplikace" };
             for (int i = 0; i < names.Length; i++)
@@ -22,7 +22,7 @@ namespace ProcessCommander
                 checkBoxes[i].Checked = UnitMain.GetStartupSettings(names[i]);
             }
 
-            exButton btnHelp = Add(this, new exButton(), "btnHelp", "Nápověda", 12, 117, 75);
+            exButton btnHelp = Add(this, new exButton(), "btnHelp", "Nápověda", 12, 92, 75);
             btnHelp.Click += delegate { UnitMain.OpeHelp(); };
             toolTip.SetToolTip(btnHelp, "Zobrazí nápovědu.");
             AddButtons("Uložit", "Uloží nastavení.", new EventHandler(btnSave_Click));

@@ -11,7 +11,7 @@ namespace ProcessCommander
     public class StartupEventForm : UnitForm
     {
         public StartupEventForm(StartupEvent startupEvent)
-            : base(startupEvent.Title, 460, 145)
+            : base(startupEvent.Title, 560, 145)
         {
             PictureBox pbIcon = Add(this, new PictureBox(), "pbIcon", string.Empty, 12, 12, 32);
             pbIcon.Height = 32;
@@ -23,7 +23,7 @@ namespace ProcessCommander
             for (int i = 0; i < labels.Length; i++)
             {
                 Add(this, new exLabel(), "lblLabel" + i, labels[i], 56, 12 + i * 22, 70);
-                Add(this, new exLabel(), "lblValue" + i, values[i], 126, 12 + i * 22, 322);
+                Add(this, new exLabel(), "lblValue" + i, values[i], 126, 12 + i * 22, 422);
             }
 
             AddButtons(null, null, null);

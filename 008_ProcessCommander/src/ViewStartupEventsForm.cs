@@ -11,18 +11,18 @@ namespace ProcessCommander
         ListView lvEvents;
 
         public ViewStartupEventsForm()
-            : base("Zmeškané události", 620, 300)
+            : base("Zmeškané události", 700, 300)
         {
-            lvEvents = Add(this, new ListView(), "lvEvents", string.Empty, 12, 12, 596);
+            lvEvents = Add(this, new ListView(), "lvEvents", string.Empty, 12, 12, 676);
             lvEvents.Height = 243;
             lvEvents.View = View.Details;
             lvEvents.FullRowSelect = true;
             lvEvents.MultiSelect = false;
             lvEvents.SmallImageList = new ImageList();
             lvEvents.Columns.Add("Čas", 120);
-            lvEvents.Columns.Add("Událost", 200);
-            lvEvents.Columns.Add("Aplikace", 100);
-            lvEvents.Columns.Add("Umístění", 170);
+            lvEvents.Columns.Add("Událost", 210);
+            lvEvents.Columns.Add("Aplikace", 110);
+            lvEvents.Columns.Add("Umístění", 230);
             lvEvents.ItemActivate += new EventHandler(lvEvents_ItemActivate);
 
             foreach (StartupEvent startupEvent in UnitMain.StartupEvents)
