@@ -18,7 +18,7 @@ namespace ProcessLibrary {
         public SendRequestForm() {
             InitializeComponent();
             _processName = string.Empty;
-            _type = RequestType.Translate;
+            _type = RequestType.Translation;
             // The service proxy is created once per dialog and disposed in Dispose.
             _service = new ProcessLibraryService.ProcessLibraryService();
             _service.SendRequestCompleted += new SendRequestCompletedEventHandler(_service_SendRequestCompleted);
@@ -80,13 +80,13 @@ namespace ProcessLibrary {
             // process. Reordering the items breaks this mapping. A value outside the three cases
             // leaves no item selected, and sending then fails on a null SelectedItem.
             switch (_type) {
-                case RequestType.Translate:
+                case RequestType.Translation:
                     this.cbType.SelectedIndex = 0;
                     break;
-                case RequestType.Modify:
+                case RequestType.Modification:
                     this.cbType.SelectedIndex = 1;
                     break;
-                case RequestType.New:
+                case RequestType.NewProcess:
                     this.cbType.SelectedIndex = 2;
                     break;
                 default:

@@ -1,0 +1,12 @@
+namespace ProcessLibrary
+{
+	/// <summary>
+	/// Kind of a request sent to the library's web service.
+	/// </summary>
+	public enum RequestType
+	{
+		Translation,
+		Modification,
+		NewProcess
+	}
+}
