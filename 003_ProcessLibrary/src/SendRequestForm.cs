@@ -126,7 +126,7 @@ namespace ProcessLibrary {
                 using (ping) {
                     // Blocks the UI thread for up to 1000 ms. Any exception, such as an
                     // unresolvable host, counts as offline, the same as a failed reply.
-                    PingReply reply = ping.Send(@"processlibrary.example", 1000);
+                    PingReply reply = ping.Send(new Uri(_service.Url).Host, 1000);
                     if (reply.Status == IPStatus.Success) return true;
                     else return false;
                 }
