@@ -1183,7 +1183,7 @@ namespace ProcessCommander  {
                 Ping pingSender = new Ping();
 
                 using (pingSender) {
-                    PingReply reply = pingSender.Send("alviren.example", 1000);
+                    PingReply reply = pingSender.Send(new Uri(new ProcessCommanderWS.ProcessCommanderServices().Url).Host, 1000);
 
                     if (reply.Status == IPStatus.Success) {
                         return true;
