@@ -18,7 +18,7 @@ namespace ProcessCommander.Tests
             Directory.CreateDirectory(Path.Combine(program, "Units"));
             Directory.CreateDirectory(source);
             File.Copy(Path.Combine(Application.StartupPath, "UpdateManager.exe"), Path.Combine(program, "UpdateManager.exe"));
-            File.Copy(Path.Combine(Application.StartupPath, "ProcessCommander.UnitCore.dll"), Path.Combine(program, "ProcessCommander.exe"));
+            File.Copy(Path.Combine(Application.StartupPath, "ProcessCommander.exe"), Path.Combine(program, "ProcessCommander.exe"));
             File.WriteAllText(Path.Combine(program, "Units", "UnitList.txt"), "PE30;x.pcdr\n");
             File.WriteAllText(Path.Combine(source, "TE10.dll"), "unit");
             string descriptor = Path.Combine(source, "TE10.pcdr");
