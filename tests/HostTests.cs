@@ -179,15 +179,21 @@ namespace ProcessCommander { public class UnitMain : IUnit {
         }
 
         [Fact]
-        public void NewFilesReplaceTheirOriginals()
+        public void StartShowsChangesAndReplacesNewFiles()
         {
             string file = Path.Combine(Application.StartupPath, Guid.NewGuid().ToString("N") + ".txt");
+            string changes = Path.Combine(Application.StartupPath, "Changes.txt");
             File.WriteAllText(file, "old");
             File.WriteAllText(file + ".new", "new");
+            File.WriteAllText(changes, "Verze 3.0");
 
             MainForm form = Start();
             Pump(2500);
+            ChangesForm shown = Application.OpenForms.OfType<ChangesForm>().Single();
+            Assert.Equal("Verze 3.0", Field<TextBox>(shown, "tbText").Text);
+            shown.Close();
             Exit(form);
+            File.Delete(changes);
 
             Assert.Equal("new", File.ReadAllText(file));
             Assert.False(File.Exists(file + ".new"));
