@@ -78,10 +78,11 @@ namespace ProcessWatcher {
             Process[] ck = Process.GetProcesses();
             string[] ck2 = new string[ck.Length];
             List<string> result = new List<string>();
-            for (int i = 0; i < ck.Length; i++) { ck2[i] = ck[i].ProcessName; }
+            // Under Mono a process that ended meanwhile has no name; it is skipped.
+            for (int i = 0; i < ck.Length; i++) { try { ck2[i] = ck[i].ProcessName; } catch (InvalidOperationException) { } }
             // Several processes can share a name, for example three instances of one program give
             // one entry; List.Contains makes this quadratic in the process count.
-            for (int i = 0; i < ck2.Length; i++) { if (!result.Contains(ck2[i])) { result.Add(ck2[i]); } }
+            for (int i = 0; i < ck2.Length; i++) { if (ck2[i] != null && !result.Contains(ck2[i])) { result.Add(ck2[i]); } }
             return result;
         }
 
