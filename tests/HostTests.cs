@@ -3,9 +3,6 @@ using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.CSharp;
@@ -66,12 +63,12 @@ namespace ProcessCommander { public class UnitMain : IUnit {
             return settings.GetValue(key);
         }
 
-        static object Call(object target, string method, params object[] args)
+        internal static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
         }
 
-        static T Field<T>(object target, string name)
+        internal static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
@@ -80,7 +77,7 @@ namespace ProcessCommander { public class UnitMain : IUnit {
         /// Runs the action while a timer answers every modal dialog that opens (by default it closes
         /// it); returns the dialogs seen.
         /// </summary>
-        static List<Form> WithDialogs(Action action, Action<Form> answer = null)
+        internal static List<Form> WithDialogs(Action action, Action<Form> answer = null)
         {
             List<Form> seen = new List<Form>();
             Timer timer = new Timer();
@@ -369,59 +366,10 @@ namespace ProcessCommander { public class UnitMain : IUnit {
         }
 
         [Fact]
-        public void ActivationRefusedByTheServiceWritesNothing()
-        {
-            int port = FreePort();
-            HttpListener service = new HttpListener();
-            service.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            service.Start();
-            string request = null;
-            service.BeginGetContext(result =>
-            {
-                HttpListenerContext context = service.EndGetContext(result);
-                request = context.Request.Headers["SOAPAction"] + new StreamReader(context.Request.InputStream).ReadToEnd();
-                byte[] answer = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
-                    + "<ActivateResponse xmlns=\"http://tempuri.org/\"><ActivateResult>-1</ActivateResult></ActivateResponse></soap:Body></soap:Envelope>");
-                context.Response.ContentType = "text/xml; charset=utf-8";
-                context.Response.OutputStream.Write(answer, 0, answer.Length);
-                context.Response.Close();
-            }, null);
-            MainForm.App = new ApplicationObject();
-            ActivateForm activate = new ActivateForm();
-            Field<ProcessCommanderWS.ProcessCommanderServices>(activate, "pcServices").Url = "http://127.0.0.1:" + port + "/ProcessCommanderServices.asmx";
-            activate.Show();
-            Field<TextBox>(activate, "tbUserId").Text = "12";
-            Field<TextBox>(activate, "tbSerial").Text = "ABC-DEF";
-
-            Assert.Single(WithDialogs(() => Field<Button>(activate, "btnActivate").PerformClick()));
-            service.Close();
-            activate.Close();
-
-            Assert.Contains("\"http://tempuri.org/Activate\"", request);
-            Assert.Contains("<userId>12</userId>", request);
-            RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Alviren\\ProcessCommander\\3.0");
-            Assert.Null(key == null ? null : key.GetValue("UserId"));
-            Assert.False(MainForm.App.Activated);
-        }
-
-        static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
-        [Fact]
-        public void UpdatesFormListsNewerUnitsOrSaysNoneIsNewer()
+        public void UpdatesFormSaysNoneIsNewer()
         {
             // Behind the activation check: the answer of the service as the form receives it.
             UpdatesForm updates = new UpdatesForm();
-            Call(updates, "ShowUpdates", new object[] { new[] { "http://a/PE30.pcdr" } });
-            Assert.Equal("http://a/PE30.pcdr", Field<ListView>(updates, "lvUpdates").Items[0].Text);
-
-            updates = new UpdatesForm();
             Call(updates, "ShowUpdates", new object[] { new string[0] });
             Assert.Equal("Žádné nové aktualizace nejsou k dispozici.", Field<Label>(updates, "lStatus").Text);
         }

@@ -15,8 +15,10 @@ namespace ProcessCommander {
         private ListView lvUpdates;
         private exLabel lStatus;
         private exButton btnInstall;
+        private ProcessCommanderWS.ProcessCommanderServices pcServices;
 
         public UpdatesForm() {
+            this.pcServices = new ProcessCommanderWS.ProcessCommanderServices();
             this.lvUpdates = new ListView();
             this.lStatus = new exLabel();
             this.btnInstall = new exButton();
@@ -49,17 +51,21 @@ namespace ProcessCommander {
             try {
                 // The same data as MainForm.CheckForUpdates sends.
                 RegistryKey hklm = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Alviren\ProcessCommander\3.0");
-                int UserId = (int)hklm.GetValue("UserId");
-                string Serial = (string)hklm.GetValue("Serial");
-
-                List<string> units = new List<string>();
-                foreach (Unit unit in MainForm.App.Units) {
-                    units.Add((unit.Code.Substring(0, unit.Code.Length - 2)) + ";" + unit.Version);
-                }
-                ShowUpdates(new ProcessCommanderWS.ProcessCommanderServices().CheckUnits(UserId, Serial, units.ToArray(), Application.ProductVersion));
+                CheckUnits((int)hklm.GetValue("UserId"), (string)hklm.GetValue("Serial"));
             } catch (Exception msg) {
                 this.lStatus.Text = "Chyba: " + msg.Message;
             }
+        }
+
+        /// <summary>
+        /// Behind the activation check: asks the service about the loaded units and lists its answer.
+        /// </summary>
+        private void CheckUnits(int UserId, string Serial) {
+            List<string> units = new List<string>();
+            foreach (Unit unit in MainForm.App.Units) {
+                units.Add((unit.Code.Substring(0, unit.Code.Length - 2)) + ";" + unit.Version);
+            }
+            ShowUpdates(this.pcServices.CheckUnits(UserId, Serial, units.ToArray(), Application.ProductVersion));
         }
 
         private void ShowUpdates(string[] addresses) {
