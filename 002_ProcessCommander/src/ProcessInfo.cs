@@ -392,7 +392,7 @@ namespace ProcessCommander
             {
                 btnLibrary.Enabled = false;
             }
-            else if ( UnitMain.Library.GetProcessInfo( process.ProcessName ) == null )
+            else if ( UnitMain.Library.PublicMethod_1( process.ProcessName ) == null )
             {
                 btnLibrary.Enabled = false;
             }
@@ -438,7 +438,7 @@ namespace ProcessCommander
                 data.Add( new KeyValuePair<string, string>( "tr", item.Text + "*left;" + item.SubItems[1].Text + "*left" ) );
             }
             data.Add( new KeyValuePair<string, string>( "endTable", null ) );
-            UnitMain.Exporter.Export( data );
+            UnitMain.Exporter.PublicMethod_1( data );
         }
 
         private void btnHelp_Click( object sender, EventArgs e )
@@ -448,7 +448,7 @@ namespace ProcessCommander
 
         private void btnLibrary_Click( object sender, EventArgs e )
         {
-            UnitMain.Library.ShowProcessInfo( process.ProcessName );
+            UnitMain.Library.PublicMethod_2( process.ProcessName );
         }
     }
 }
