@@ -28,7 +28,7 @@ namespace ProcessCommander
         /// <returns></returns>
         public static string Clean(string val)
         {
-            // Keeps only the digit characters. Input with no digits gives an empty string.
+            // Keeps only the digit characters, in their order. Input with no digits gives an empty string.
             List<Char> chars = new List<char>();
             for (int i = 0; i < val.Length; i++)
             {
@@ -39,7 +39,6 @@ namespace ProcessCommander
             }
             if (chars.Count > 0)
             {
-                chars.Reverse();
                 return new string(chars.ToArray());
             }
             else
