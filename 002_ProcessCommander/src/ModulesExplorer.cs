@@ -80,7 +80,7 @@ namespace ProcessCommander
             this.imageList.Images.Clear();
             this.imageList.Images.Add("Library", ProcessCommander.Properties.Resources.LibraryIcon);
             Icon ico;
-            foreach (Process pr in Process.GetProcesses())
+            foreach (Process pr in UnitMain.GetProcesses())
             {
                 //Nalezení a nahrazení ikony
                 ico = null;
@@ -203,7 +203,7 @@ namespace ProcessCommander
         private void allModulesUpdater_DoWork(object sender, DoWorkEventArgs e)
         {
             //Načte všechny momentálně běžící procesy
-            Process[] processes = Process.GetProcesses();
+            Process[] processes = UnitMain.GetProcesses();
             // Each process is sent to the UI thread as soon as it is loaded, so the tree fills in
             // gradually instead of all at once at the end.
             for (int i = 0; i < processes.Length; i++)

@@ -319,14 +319,22 @@ namespace ProcessCommander
         //--------------- File Name To Path -------------
         private string FileNameToPath(string fileName)
         {
-             // This returns everything up to and including the last backslash. For example,
-             // "C:\Apps\tool.exe" gives "C:\Apps\", and a name with no backslash gives an empty
-             // string.
-             string[] members = fileName.Split('\\');
+             // This returns everything up to and including the last directory separator. For
+             // example, "C:\Apps\tool.exe" gives "C:\Apps\", and a name with no separator gives an
+             // empty string.
+             string[] members = fileName.Split(System.IO.Path.DirectorySeparatorChar);
              string path = string.Empty;
              for (int i = 0; i < members.Length - 1; i++ )
-                path += members[i] + '\\';
+                path += members[i] + System.IO.Path.DirectorySeparatorChar;
              return path;
+        }
+        //--------------- Get Processes ----------------
+        // Under Mono a process name is read on first use and cannot be read once the process has
+        // exited. Reading it here keeps the processes still running, each with its name, as
+        // Process.GetProcesses gives them on Windows.
+        public static Process[] GetProcesses()
+        {
+            return Array.FindAll(Process.GetProcesses(), p => { try { return p.ProcessName != null; } catch { return false; } });
         }
         //--------------- Get Icon ----------------
         public static Icon GetIcon(string fileName)
@@ -367,7 +375,7 @@ namespace ProcessCommander
             // The refresh button stays disabled while the list is rebuilt. This method also runs
             // on every process start and exit notification and after a priority change.
             btnUpdate.Enabled = false;
-            Process[] processes = Process.GetProcesses();
+            Process[] processes = GetProcesses();
             List<ListViewItem> listViewItems = new List<ListViewItem>();
             // The icon list is rebuilt from scratch on each refresh, so icons of exited processes
             // do not accumulate.
