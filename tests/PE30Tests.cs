@@ -25,8 +25,8 @@ namespace ProcessCommander.Tests
         const int Id = 7;
         static readonly Process Me = Process.GetCurrentProcess();
 
-        /// <summary>Another unit (EXP10, PL10, SM21) as PE30 meets it in AllUnitsLoaded.</summary>
-        class Companion : IUnit
+        /// <summary>Another unit (EXP10, PL10, SM21) as a unit meets it in AllUnitsLoaded.</summary>
+        internal class Companion : IUnit
         {
             public Companion(string code) { Code = code; }
             public string Code { get; private set; }

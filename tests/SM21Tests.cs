@@ -132,25 +132,6 @@ namespace ProcessCommander.Tests
             typeof(RegistryMonitor).GetMethod("timer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(monitor, new object[] { null, EventArgs.Empty });
         }
 
-        class Exporter : IUnit
-        {
-            public List<KeyValuePair<string, string>> Tags;
-            public string Code { get { return "EXP10"; } }
-            public string Name { get { return "Exporter"; } }
-            public string HelpCommand { get { return null; } }
-            public bool Load(int unitId, int listViewWidth, IApplication ab, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu) { return true; }
-            public void AllUnitsLoaded(IUnit[] units) { }
-            public void Close() { }
-            public void ProcessStarted(Process process) { }
-            public void ProcessExited(Process process) { }
-            public void ItemsUpdated() { }
-            public void DoubleClickItem() { }
-            public void ShowSettings() { }
-            public void BaloonClicked() { }
-            public object PublicMethod_1(object param) { Tags = (List<KeyValuePair<string, string>>)param; return null; }
-            public object PublicMethod_2(object param) { return null; }
-        }
-
         [Fact]
         public void ListHoldsRegistryValuesAndShortcutsAndExportsThem()
         {
@@ -165,11 +146,11 @@ namespace ProcessCommander.Tests
             Assert.Equal(true, unit.PublicMethod_2(name));
             Assert.Equal(false, unit.PublicMethod_2(name + "x"));
 
-            Exporter exporter = new Exporter();
+            PE30Tests.Companion exporter = new PE30Tests.Companion("EXP10");
             unit.AllUnitsLoaded(new IUnit[] { unit, exporter });
             Click("btnExport");
-            Assert.Equal("Aplikace*left;Parametry*left;Root*center;Načteno z*left", exporter.Tags[2].Value);
-            Assert.Contains(new KeyValuePair<string, string>("tr", name + "*left;\"/opt/" + name + ".exe\" /min*left;HKLM*center;" + Keys + "Run*left"), exporter.Tags);
+            Assert.Equal("Aplikace*left;Parametry*left;Root*center;Načteno z*left", ((List<KeyValuePair<string, string>>)exporter.Last1)[2].Value);
+            Assert.Contains(new KeyValuePair<string, string>("tr", name + "*left;\"/opt/" + name + ".exe\" /min*left;HKLM*center;" + Keys + "Run*left"), (List<KeyValuePair<string, string>>)exporter.Last1);
         }
 
         [Fact]
