@@ -46,6 +46,7 @@ namespace ProcessCommander.Design
 
             System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
             gp.AddLines(temp);
+            gp.CloseFigure();
             // The region is rebuilt on every paint from the current size, so resizing needs no
             // extra handling; the old Region is replaced each time.
             this.Region = new System.Drawing.Region(gp);
@@ -164,6 +165,7 @@ namespace ProcessCommander.Design
 
             System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
             gp.AddLines(temp);
+            gp.CloseFigure();
             this.Region = new System.Drawing.Region(gp);
 
 
