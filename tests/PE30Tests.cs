@@ -198,6 +198,28 @@ namespace ProcessCommander.Tests
         }
 
         [Fact]
+        public void NoSelectedProcessWarnsAndKeepsTheMenuClosed()
+        {
+            Companion startup = new Companion("SM21"), library = new Companion("PL10");
+            ApplicationObject app;
+            Load(out app, startup, library);
+            ContextMenuStrip menu = app.GetControlPanelById(Id).ContextMenu;
+
+            List<Form> warnings = HostTests.WithDialogs(() =>
+            {
+                menu.Show(0, 0);
+                Item(app, "itmSetStartup").PerformClick();
+                Item(app, "itmLibrary").PerformClick();
+                Item(app, "itmBelowNormal").PerformClick();
+            });
+
+            Assert.False(menu.Visible);
+            Assert.Equal(4, warnings.Count);
+            Assert.Null(startup.Last1);
+            Assert.Null(library.Last2);
+        }
+
+        [Fact]
         public void TimeSpanToStringPadsAndAddsDays()
         {
             Assert.Equal("00:00:59", UnitMain.TimeSpanToString(TimeSpan.FromSeconds(59)));
@@ -313,6 +335,29 @@ namespace ProcessCommander.Tests
             info.Show();
             Assert.False(Field<Button>(info, "btnLibrary").Enabled);
             info.Close();
+        }
+
+        [Fact]
+        public void ProcessInfoRefreshReadsTheProcessAgain()
+        {
+            Process child = StartChild();
+            ProcessInfo info = new ProcessInfo(Process.GetProcessById(child.Id));
+            try
+            {
+                info.Show();
+                ListView rows = Field<ListView>(info, "lwProperties");
+                Assert.Equal("Normal", rows.Items[2].SubItems[1].Text);
+                child.PriorityClass = ProcessPriorityClass.BelowNormal;
+
+                Field<Button>(info, "btnUpdate").PerformClick();
+
+                Assert.Equal("BelowNormal", rows.Items[2].SubItems[1].Text);
+            }
+            finally
+            {
+                info.Close();
+                Stop(child);
+            }
         }
 
         [Fact]

@@ -314,6 +314,7 @@ namespace ProcessCommander
 
         private void btnUpdate_Click( object sender, EventArgs e )
         {
+            process.Refresh();
             lwProperties.Items.Clear();
             lbProcessName.Text = process.ProcessName;
             try

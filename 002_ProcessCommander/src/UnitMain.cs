@@ -286,7 +286,11 @@ namespace ProcessCommander
         void itmLibrary_Click(object sender, EventArgs e)
         {
             if (_library != null)
-                _library.PublicMethod_2(GetSelectedProcess().ProcessName);
+            {
+                Process p = GetSelectedProcess();
+                if (p != null)
+                    _library.PublicMethod_2(p.ProcessName);
+            }
             else
                 Msg.ShowStop("Pro tuto funkci není nainstalována požadovaná jednotka.");
         }
@@ -294,7 +298,11 @@ namespace ProcessCommander
         void itmSetStartup_Click(object sender, EventArgs e)
         {
             if (_startupManager != null)
-                _startupManager.PublicMethod_1(GetSelectedProcess().MainModule.FileName);
+            {
+                Process p = GetSelectedProcess();
+                if (p != null)
+                    _startupManager.PublicMethod_1(p.MainModule.FileName);
+            }
             else
                 Msg.ShowStop("Pro tuto funkci není nainstalována požadovaná jednotka.");
         }
@@ -520,6 +528,7 @@ namespace ProcessCommander
         {
             string name = (sender as ToolStripMenuItem).Name;
             Process p = GetSelectedProcess();
+            if (p == null) return;
             // The priority is chosen by the clicked item's Name, not its Text, so the Czech
             // captions can change freely.
             switch (name)
@@ -572,12 +581,15 @@ namespace ProcessCommander
         //--- ContextMenu Opening ---
         void contextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // With no selected process (GetSelectedProcess has warned) the menu does not open.
+            Process selected = GetSelectedProcess();
+            if (selected == null) { e.Cancel = true; return; }
             // library item
             if (_library != null)
             {
                 // The library returns null for a process name it has no record of, and the item is
                 // then disabled for that row.
-                if (_library.PublicMethod_1(GetSelectedProcess().ProcessName) == null)
+                if (_library.PublicMethod_1(selected.ProcessName) == null)
                     itmLibrary.Enabled = false;
                 else
                     itmLibrary.Enabled = true;
@@ -587,7 +599,7 @@ namespace ProcessCommander
             {
                 // The priority is read only as a probe. A process whose priority cannot be read
                 // gets the change-priority submenu disabled.
-                ProcessPriorityClass priority = GetSelectedProcess().PriorityClass;
+                ProcessPriorityClass priority = selected.PriorityClass;
                 itmChangePriority.Enabled = true;
             }
             catch { itmChangePriority.Enabled = false;    }
