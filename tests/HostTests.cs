@@ -1,6 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -114,7 +115,7 @@ namespace ProcessCommander { public class UnitMain : IUnit {
         /// </summary>
         static MainForm Start(string status = "closed")
         {
-            File.WriteAllText(Path.Combine(UnitsDir, "UnitList.txt"), "TS10;|Current|Units\\TS10.pcdr\nTS20;|Current|Units\\TS20.pcdr\n");
+            File.WriteAllText(Path.Combine(UnitsDir, "UnitList.txt"), "TS10;|Current|Units/TS10.pcdr\nTS20;|Current|Units/TS20.pcdr\n");
             SetStatus(status);
             MainForm form = null;
             WithDialogs(() => form = new MainForm());
@@ -204,6 +205,8 @@ namespace ProcessCommander { public class UnitMain : IUnit {
             List<ShowBaloonEventArgs> shown = new List<ShowBaloonEventArgs>();
             Msg.ShowBaloonEventHandler seen = (s, e) => shown.Add(e);
             Msg.ShowBaloon += seen;
+            string url = ConfigurationManager.AppSettings["ProcessCommanderServicesUrl"];
+            ConfigurationManager.AppSettings["ProcessCommanderServicesUrl"] = "http://unreachable.invalid/ProcessCommanderServices.asmx";
             try
             {
                 new AppMsg().ShowBaloonTip(7, "TS10", ToolTipIcon.Info);
@@ -224,6 +227,7 @@ namespace ProcessCommander { public class UnitMain : IUnit {
             }
             finally
             {
+                ConfigurationManager.AppSettings["ProcessCommanderServicesUrl"] = url;
                 Msg.ShowBaloon -= seen;
                 Exit(form);
             }
@@ -345,11 +349,12 @@ namespace ProcessCommander { public class UnitMain : IUnit {
         }
 
         [Fact]
-        public void UnitsManagerListsInstalledUnitsWithDescription()
+        public void UnitsManagerListsUnitsAndUninstallsThroughUpdateManager()
         {
             string descriptor = Path.Combine(UnitsDir, "TS10.pcdr");
             File.WriteAllText(descriptor, "<descriptor><unit name=\"Test\" codeName=\"TS10\" author=\"Example Author\" description=\"Test unit\" version=\"3.0.1.0\" type=\"unit\" supportedVersions=\"3.0\"/></descriptor>");
-            File.WriteAllText(Path.Combine(UnitsDir, "UnitList.txt"), "TS10;" + descriptor + "\n");
+            // The line as the shipped Units/UnitList.txt writes it.
+            File.WriteAllText(Path.Combine(UnitsDir, "UnitList.txt"), "TS10;|Current|Units/TS10.pcdr\n");
             MainForm.App = new ApplicationObject();
             UnitsManager manager = new UnitsManager();
             manager.Show();
@@ -361,8 +366,16 @@ namespace ProcessCommander { public class UnitMain : IUnit {
             // Uninstall asks first; an answer other than Yes leaves the unit installed.
             Assert.Single(WithDialogs(() => Call(manager, "uinstall_Click", manager, EventArgs.Empty)));
             Assert.True(File.Exists(descriptor));
+
+            // Yes starts UpdateManager.exe with the descriptor path, which removes the unit's line and descriptor.
+            WithDialogs(() => Call(manager, "uinstall_Click", manager, EventArgs.Empty), f => f.DialogResult = DialogResult.Yes);
+            for (DateTime end = DateTime.Now.AddSeconds(30); File.Exists(descriptor) && DateTime.Now < end; )
+                System.Threading.Thread.Sleep(100);
+            foreach (System.Diagnostics.Process left in System.Diagnostics.Process.GetProcessesByName("UpdateManager"))
+                left.Kill(); // its error message, if the path did not reach it
             manager.Close();
-            File.Delete(descriptor);
+            Assert.False(File.Exists(descriptor));
+            Assert.Empty(File.ReadAllLines(Path.Combine(UnitsDir, "UnitList.txt")));
         }
 
         [Fact]

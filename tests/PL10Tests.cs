@@ -160,6 +160,7 @@ namespace ProcessCommander.Tests
 
             send.DropDownItems["btnNewRequest"].PerformClick();
             Form form = Open("SendRequestForm");
+            Get<PL10::ProcessLibrary.ProcessLibraryService.ProcessLibraryService>(form, "_service").Url = "http://unreachable.invalid/ProcessLibraryService.asmx";
             TextBox processName = Get<TextBox>(form, "tbProcessName");
             exButton btnSend = Get<exButton>(form, "btnSed");
             processName.Text = string.Empty;

@@ -85,7 +85,7 @@ namespace ProcessCommander.Tests
             string units = Path.Combine(Application.StartupPath, "Units");
             Directory.CreateDirectory(units);
             File.Copy(typeof(UnitMain).Assembly.Location, Path.Combine(units, "PW10.dll"), true);
-            File.WriteAllText(Path.Combine(units, "UnitList.txt"), "PW10;|Current|Units\\PW10.pcdr\n");
+            File.WriteAllText(Path.Combine(units, "UnitList.txt"), "PW10;|Current|Units/PW10.pcdr\n");
             ApplicationObject app = new ApplicationObject();
             MenuStrip menu = new MenuStrip();
             ContextMenuStrip cms = new ContextMenuStrip();

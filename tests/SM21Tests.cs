@@ -65,7 +65,7 @@ namespace ProcessCommander.Tests
             Directory.CreateDirectory(units);
             File.Copy(typeof(UnitMain).Assembly.Location, Path.Combine(units, "SM21.dll"), true);
             File.Copy(Path.Combine(Application.StartupPath, "SM21.pcdr"), Path.Combine(units, "SM21.pcdr"), true);
-            File.WriteAllText(Path.Combine(units, "UnitList.txt"), "SM21;|Current|Units\\SM21.pcdr\n");
+            File.WriteAllText(Path.Combine(units, "UnitList.txt"), "SM21;|Current|Units/SM21.pcdr\n");
             app = new ApplicationObject();
             MenuStrip menu = new MenuStrip();
             ContextMenuStrip context = new ContextMenuStrip();

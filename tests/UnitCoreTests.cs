@@ -50,11 +50,11 @@ namespace ProcessCommander.Tests
         {
             string list = Path.Combine(Application.StartupPath, "Units", "UnitList.txt");
             Directory.CreateDirectory(Path.GetDirectoryName(list));
-            File.WriteAllLines(list, new[] { "AB10;|Current|Units\\AB10.pcdr", "CD10;/opt/CD10.pcdr", "broken" });
+            File.WriteAllLines(list, new[] { "AB10;|Current|Units/AB10.pcdr", "CD10;/opt/CD10.pcdr", "broken" });
 
             Dictionary<string, string> units = new ApplicationObject().LoadInstalledUnits();
 
-            string current = Application.StartupPath + Path.DirectorySeparatorChar + "Units\\AB10.pcdr";
+            string current = Application.StartupPath + Path.DirectorySeparatorChar + "Units/AB10.pcdr";
             Assert.Equal(current, units["AB10"]);
             Assert.Equal("/opt/CD10.pcdr", units["CD10"]);
             Assert.Equal(2, units.Count);
