@@ -13,6 +13,7 @@ using ProcessCommander.AppBase;
 using ProcessCommander.Design;
 using ProcessCommander.Units.UnitCore;
 using Xunit;
+using static ProcessCommander.Tests.HostTests;
 using Bytes = PE30::ProcessCommander.Bytes;
 using ModulesExplorer = PE30::ProcessCommander.ModulesExplorer;
 using ProcessInfo = PE30::ProcessCommander.ProcessInfo;
@@ -105,11 +106,6 @@ namespace ProcessCommander.Tests
             Field<ToolStripMenuItem>(explorer, "exportToolStripMenuItem").PerformClick();
             menu.Close();
             return Exported(exporter);
-        }
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         static List<KeyValuePair<string, string>> Exported(Companion exporter)

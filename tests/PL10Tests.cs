@@ -2,12 +2,12 @@ extern alias PL10;
 using System;
 using System.Data;
 using System.Drawing;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ProcessCommander.AppBase;
 using ProcessCommander.Design;
 using Xunit;
+using static ProcessCommander.Tests.HostTests;
 using LibraryUnit = PL10::ProcessCommander.UnitMain;
 
 namespace ProcessCommander.Tests
@@ -26,11 +26,6 @@ namespace ProcessCommander.Tests
             Assert.True(unit.Load(1, 500, new ApplicationObject(), new AppMsg(), ref menu, ref context));
             unit.AllUnitsLoaded(new ProcessCommander.Units.UnitCore.IUnit[] { unit });
             return (ToolStripItem)Assert.Single(tools.DropDownItems);
-        }
-
-        static T Get<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         // Pumps the message loop (Shown, the search worker) until done() holds or 5 s pass.
@@ -63,16 +58,16 @@ namespace ProcessCommander.Tests
             LibraryUnit unit;
             LoadUnit(out unit).PerformClick();
             Form library = Open("LibraryForm");
-            Until(() => Get<exLabel>(library, "lName").Text == "System");
+            Until(() => Field<exLabel>(library, "lName").Text == "System");
             return library;
         }
 
         static string Search(Form library, string name)
         {
-            ToolStripStatusLabel status = Get<ToolStripStatusLabel>(library, "lStatus");
+            ToolStripStatusLabel status = Field<ToolStripStatusLabel>(library, "lStatus");
             status.Text = string.Empty;
-            Get<ToolStripTextBox>(library, "tbSearch").Text = name;
-            Get<ToolStripButton>(library, "btnSearch").PerformClick();
+            Field<ToolStripTextBox>(library, "tbSearch").Text = name;
+            Field<ToolStripButton>(library, "btnSearch").PerformClick();
             Until(() => status.Text.StartsWith("Process"));
             return status.Text;
         }
@@ -100,19 +95,19 @@ namespace ProcessCommander.Tests
         public void LibraryFormShowsFirstRowSearchesAndStopsAtBounds()
         {
             Form library = OpenFromMenu();
-            exLabel name = Get<exLabel>(library, "lName");
+            exLabel name = Field<exLabel>(library, "lName");
             Assert.Equal("System", name.Text);
-            Get<ToolStripButton>(library, "btnPrevious").PerformClick();
+            Field<ToolStripButton>(library, "btnPrevious").PerformClick();
             Assert.Equal("System", name.Text);
 
             Assert.Equal("Process nalezen.", Search(library, "keylogsvc"));
             Assert.Equal("keylogsvc", name.Text);
-            Get<ToolStripButton>(library, "btnNext").PerformClick();
+            Field<ToolStripButton>(library, "btnNext").PerformClick();
             Assert.Equal("keylogsvc", name.Text);
 
             Assert.Equal("Process nebyl v knihovně nalezen.", Search(library, "nothing"));
             Assert.Equal("keylogsvc", name.Text);
-            Assert.False(Get<ToolStripProgressBar>(library, "progressBar").Visible);
+            Assert.False(Field<ToolStripProgressBar>(library, "progressBar").Visible);
         }
 
         [Fact]
@@ -122,12 +117,12 @@ namespace ProcessCommander.Tests
             LoadUnit(out unit);
             unit.PublicMethod_2("keylogsvc");
             Form library = Open("LibraryForm");
-            exLabel risk = Get<exLabel>(library, "lSecurityRisk");
+            exLabel risk = Field<exLabel>(library, "lSecurityRisk");
             Until(() => risk.Text == "5");
             Assert.Equal(Color.Red, risk.ForeColor);
-            Assert.True(Get<PL10::WindowsApplication1.CheckImage>(library, "ciTrojan").Checked);
-            Assert.False(Get<PL10::WindowsApplication1.CheckImage>(library, "ciVirus").Checked);
-            Assert.Equal("není", Get<exLabel>(library, "lAuthor").Text);
+            Assert.True(Field<PL10::WindowsApplication1.CheckImage>(library, "ciTrojan").Checked);
+            Assert.False(Field<PL10::WindowsApplication1.CheckImage>(library, "ciVirus").Checked);
+            Assert.Equal("není", Field<exLabel>(library, "lAuthor").Text);
 
             // A row whose flags are empty fails the cast: the status tells it and Previous
             // still works from the last good row.
@@ -135,10 +130,10 @@ namespace ProcessCommander.Tests
             bad["Name"] = "bad";
             try
             {
-                Get<ToolStripButton>(library, "btnNext").PerformClick();
-                Assert.StartsWith("Chyba při načítání", Get<ToolStripStatusLabel>(library, "lStatus").Text);
-                Get<ToolStripButton>(library, "btnPrevious").PerformClick();
-                Assert.Equal("ProcessCommander", Get<exLabel>(library, "lName").Text);
+                Field<ToolStripButton>(library, "btnNext").PerformClick();
+                Assert.StartsWith("Chyba při načítání", Field<ToolStripStatusLabel>(library, "lStatus").Text);
+                Field<ToolStripButton>(library, "btnPrevious").PerformClick();
+                Assert.Equal("ProcessCommander", Field<exLabel>(library, "lName").Text);
                 Assert.Equal(Color.Green, risk.ForeColor);
             }
             finally { LibraryUnit.Library.Rows.Remove(bad); }
@@ -147,27 +142,27 @@ namespace ProcessCommander.Tests
         [Fact]
         public void SendRequestFormTakesKindAndNameAndStaysOffLine()
         {
-            ToolStripDropDownButton send = Get<ToolStripDropDownButton>(OpenFromMenu(), "btnSendRequest");
+            ToolStripDropDownButton send = Field<ToolStripDropDownButton>(OpenFromMenu(), "btnSendRequest");
             string[] kinds = { "btnTranslateRequest", "btnModifyRequest", "btnNewRequest" };
             for (int kind = 0; kind < kinds.Length; kind++)
             {
                 send.DropDownItems[kinds[kind]].PerformClick();
                 Form request = Open("SendRequestForm");
-                Assert.Equal(kind, Get<ComboBox>(request, "cbType").SelectedIndex);
-                Assert.Equal("System", Get<TextBox>(request, "tbProcessName").Text);
+                Assert.Equal(kind, Field<ComboBox>(request, "cbType").SelectedIndex);
+                Assert.Equal("System", Field<TextBox>(request, "tbProcessName").Text);
                 request.Close();
             }
 
             send.DropDownItems["btnNewRequest"].PerformClick();
             Form form = Open("SendRequestForm");
-            Get<PL10::ProcessLibrary.ProcessLibraryService.ProcessLibraryService>(form, "_service").Url = "http://unreachable.invalid/ProcessLibraryService.asmx";
-            TextBox processName = Get<TextBox>(form, "tbProcessName");
-            exButton btnSend = Get<exButton>(form, "btnSed");
+            Field<PL10::ProcessLibrary.ProcessLibraryService.ProcessLibraryService>(form, "_service").Url = "http://unreachable.invalid/ProcessLibraryService.asmx";
+            TextBox processName = Field<TextBox>(form, "tbProcessName");
+            exButton btnSend = Field<exButton>(form, "btnSed");
             processName.Text = string.Empty;
             Assert.False(btnSend.Enabled);
             processName.Text = "mono";
             btnSend.PerformClick();
-            Assert.Equal("Server není dostupný.", Get<exLabel>(form, "lStatus").Text);
+            Assert.Equal("Server není dostupný.", Field<exLabel>(form, "lStatus").Text);
             Assert.True(btnSend.Enabled);
             Assert.True(form.Visible);
         }

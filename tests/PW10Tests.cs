@@ -12,6 +12,7 @@ using ProcessCommander.Units.UnitCore;
 using PW10::ProcessCommander;
 using PW10::ProcessWatcher;
 using Xunit;
+using static ProcessCommander.Tests.SM21Tests;
 
 namespace ProcessCommander.Tests
 {
@@ -67,18 +68,6 @@ namespace ProcessCommander.Tests
             return (T)form.Controls.Find(name, true)[0];
         }
 
-        /// <summary>Runs the action on the next modal form (dialog or message box) once it is shown.</summary>
-        static void OnModal(Action<Form> action)
-        {
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                if (form != null) { timer.Stop(); action(form); }
-            };
-            timer.Start();
-        }
-
         [Fact]
         public void HostLoadsUnitAndShowsWatchedStartAndEndNewestFirst()
         {
@@ -110,7 +99,7 @@ namespace ProcessCommander.Tests
             ApplicationObject app = new ApplicationObject();
             IUnit unit = Load(app);
             Process p = StartSleep();
-            OnModal(form =>
+            OnDialog(form =>
             {
                 Find<RadioButton>(form, "rbWatchSelected").Checked = true;
                 ListBox running = Find<ListBox>(form, "lbRunning");
@@ -119,7 +108,7 @@ namespace ProcessCommander.Tests
                 unwatch.PerformClick();
                 for (int i = 0; i < 2; i++) { running.SelectedIndex = 0; unwatch.PerformClick(); }
                 // Unactivated, a fourth name is refused with a warning.
-                OnModal(box => box.Close());
+                OnDialog(box => box.Close());
                 running.SelectedIndex = 0;
                 unwatch.PerformClick();
                 Find<Button>(form, "btnSave").PerformClick();
@@ -146,7 +135,7 @@ namespace ProcessCommander.Tests
             Assert.True(UnitMain.WatchedAll);
             UnitMain.UnWatchedProcess.Clear();
             UnitMain.UnWatchedProcess.Add("sleep");
-            OnModal(form =>
+            OnDialog(form =>
             {
                 Find<ListBox>(form, "lbUnwatched").SelectedItem = "sleep";
                 Find<Button>(form, "btnWatch").PerformClick();
@@ -201,7 +190,7 @@ namespace ProcessCommander.Tests
             RestoreDBForm form = new RestoreDBForm();
             form.Show();
             Find<TextBox>(form, "tbFile").Text = wrong;
-            OnModal(box => box.Close());
+            OnDialog(box => box.Close());
             Find<Button>(form, "btnRestore").PerformClick();
 
             Assert.Equal(4, app.GetAllItems(7).Length);

@@ -107,7 +107,7 @@ namespace ProcessCommander.Tests
         /// <summary>
         /// Acts on the next modal dialog (message box or unit dialog) once it is open.
         /// </summary>
-        static Timer OnDialog(Action<Form> act)
+        internal static Timer OnDialog(Action<Form> act)
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
