@@ -30,7 +30,8 @@ namespace ProcessCommander { public class UnitMain : IUnit {
   }
   public void DoubleClickItem() { System.AppDomain.CurrentDomain.SetData(""DoubleClickItem"", Code); }
   public void BaloonClicked() { System.AppDomain.CurrentDomain.SetData(""BaloonClicked"", Code); }
-  public void AllUnitsLoaded(IUnit[] units) {} public void Close() {} public void ItemsUpdated() {} public void ShowSettings() {}
+  public void AllUnitsLoaded(IUnit[] units) {} public void Close() {} public void ItemsUpdated() {}
+  public void ShowSettings() { System.AppDomain.CurrentDomain.SetData(""ShowSettings"", Code); }
   public void ProcessStarted(Process process) {} public void ProcessExited(Process process) {}
   public object PublicMethod_1(object param) { return null; } public object PublicMethod_2(object param) { return null; }
 } }";
@@ -214,6 +215,9 @@ namespace ProcessCommander { public class UnitMain : IUnit {
                 Assert.Equal("TS10", AppDomain.CurrentDomain.GetData("BaloonClicked"));
 
                 Type args = typeof(ProcessCommanderWS.CheckUnitsCompletedEventArgs);
+                // A failed check (here: the service unreachable) shows no notice.
+                Call(form, "pcServices_CheckUnitsCompleted", form, Activator.CreateInstance(args, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { null, new System.Net.WebException("unreachable"), false, null }, null));
+                Assert.Single(shown);
                 foreach (string[] found in new[] { new string[0], new[] { "http://a/PE30.pcdr", "http://a/SM21.pcdr" } })
                     Call(form, "pcServices_CheckUnitsCompleted", form, Activator.CreateInstance(args, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new object[] { found }, null, false, null }, null));
                 Assert.Equal(0, shown.Last().UnitId);
@@ -301,21 +305,25 @@ namespace ProcessCommander { public class UnitMain : IUnit {
                 Field<CheckBox>(settings, "cbPasswordProtect").Checked = true;
                 newPassword.Text = "abcd";
                 Assert.Single(WithDialogs(() => Assert.False(check())));
-                Assert.Equal(-1, MainForm.App.GetPassword());
+                Assert.Null(MainForm.App.GetPassword());
                 newPassword.Text = "secret";
                 Assert.True(check());
-                Assert.Equal("secret".GetHashCode(), MainForm.App.GetPassword());
+                // Kept as a salted hash: only "secret" gives it back, and a new hash of it differs.
+                string stored = MainForm.App.GetPassword();
+                Assert.Equal(stored, ApplicationObject.HashPassword("secret", stored));
+                Assert.NotEqual(stored, ApplicationObject.HashPassword("Secret", stored));
+                Assert.NotEqual(stored, ApplicationObject.HashPassword("secret", null));
 
                 oldPassword.Text = "wrong";
                 newPassword.Text = "other1";
                 Assert.Single(WithDialogs(() => Assert.False(check())));
                 oldPassword.Text = "secret";
                 Assert.True(check());
-                Assert.Equal("other1".GetHashCode(), MainForm.App.GetPassword());
+                Assert.Equal(MainForm.App.GetPassword(), ApplicationObject.HashPassword("other1", MainForm.App.GetPassword()));
 
                 Field<CheckBox>(settings, "cbPasswordProtect").Checked = false;
                 Assert.True(check());
-                Assert.Equal(-1, MainForm.App.GetPassword());
+                Assert.Null(MainForm.App.GetPassword());
             }
             finally
             {
@@ -330,7 +338,7 @@ namespace ProcessCommander { public class UnitMain : IUnit {
             ApplicationObject app = new ApplicationObject();
             app.RemovePassword();
             Assert.True(app.CheckPassword());
-            app.SetPassword("secret".GetHashCode());
+            app.SetPassword(ApplicationObject.HashPassword("secret", null));
             try
             {
                 Assert.Single(WithDialogs(() => Assert.False(app.CheckPassword())));
@@ -340,11 +348,35 @@ namespace ProcessCommander { public class UnitMain : IUnit {
                     ((Button)f.Controls["btnOK"]).PerformClick();
                 }));
                 Registry.LocalMachine.OpenSubKey("SOFTWARE\\Alviren\\ProcessCommander\\3.0", true).SetValue("Password", "x");
-                Assert.Equal(-1, app.GetPassword());
+                Assert.Null(app.GetPassword());
             }
             finally
             {
                 app.RemovePassword();
+            }
+        }
+
+        [Fact]
+        public void UnitSettingsAskForThePasswordFirst()
+        {
+            MainForm form = Start();
+            MainForm.App.SetPassword(ApplicationObject.HashPassword("secret", null));
+            AppDomain.CurrentDomain.SetData("ShowSettings", null);
+            try
+            {
+                Assert.Single(WithDialogs(() => Call(form, "itmSettingsOfSelectedUnit_Click", form, EventArgs.Empty)));
+                Assert.Null(AppDomain.CurrentDomain.GetData("ShowSettings"));
+                WithDialogs(() => Call(form, "itmSettingsOfSelectedUnit_Click", form, EventArgs.Empty), f =>
+                {
+                    f.Controls["tbPassword"].Text = "secret";
+                    ((Button)f.Controls["btnOK"]).PerformClick();
+                });
+                Assert.Equal("TS20", AppDomain.CurrentDomain.GetData("ShowSettings"));
+            }
+            finally
+            {
+                MainForm.App.RemovePassword();
+                Exit(form);
             }
         }
 

@@ -678,7 +678,7 @@ namespace ProcessCommander  {
         /// returns at least one entry.
         /// </summary>
         private void pcServices_CheckUnitsCompleted(object sender, ProcessCommanderWS.CheckUnitsCompletedEventArgs e) {
-            if (!e.Cancelled && e != null && e.Result.Length > 0) {
+            if (e != null && !e.Cancelled && e.Error == null && e.Result.Length > 0) {
                 // Unit id 0 in the balloon marks it as an update notice, so clicking it opens
                 // UpdatesForm instead of a unit handler.
                 Msg.ShowBaloonTip(0, "Process Commander 2006", "Nalezeno " + e.Result.Length.ToString() + " nových aktualizací. Pro více informací klikněte zde.", ToolTipIcon.Info);
@@ -778,7 +778,7 @@ namespace ProcessCommander  {
                 if (App.Settings.GetValue("LowPriority") != null) {
                     App.SetLowPriority(Convert.ToBoolean(App.Settings.GetValue("LowPriority")));
                 }
-            } catch (InvalidCastException err) {
+            } catch (FormatException err) {
                 App.SettingsError(err.Message);
             }
 
@@ -809,7 +809,9 @@ namespace ProcessCommander  {
             // The timer fires every 3600000 ms, that is once an hour.
             this.tUpdatesTimer.Enabled = App.Activated;
 
-            OnPaint(new PaintEventArgs(this.CreateGraphics(), this.Bounds));
+            using (Graphics graphics = this.CreateGraphics()) {
+                OnPaint(new PaintEventArgs(graphics, this.Bounds));
+            }
         }
 
         void Msg_ShowBaloon(object sender, ShowBaloonEventArgs e) {
@@ -1170,7 +1172,7 @@ namespace ProcessCommander  {
                 if (App.Settings.GetValue("AutomaticalyUpdates") != null && Convert.ToBoolean(App.Settings.GetValue("AutomaticalyUpdates"))) {
                     CheckForUpdates();
                 }
-            } catch (InvalidCastException ex) {
+            } catch (FormatException ex) {
                 App.SettingsError(ex.Message);
             }
         }
@@ -1378,7 +1380,9 @@ namespace ProcessCommander  {
             if (index >= app.ControlPanels.Count) {
                 index = 0;
             }
-            this.SwicthControlPanel(app.ControlPanels[index].Id);
+            if (app.ControlPanels.Count > 0) {
+                this.SwicthControlPanel(app.ControlPanels[index].Id);
+            }
         }
 
         private void itmUpdate_Click(object sender, EventArgs e) {
@@ -1388,7 +1392,7 @@ namespace ProcessCommander  {
         private void itmSettingsOfSelectedUnit_Click(object sender, EventArgs e) {
             Unit unit = app.GetUnitById(app.SelectedUnitId);
 
-            if (unit != null) {
+            if (unit != null && App.CheckPassword()) {
                 unit.UnitInterface.ShowSettings();
             }
         }

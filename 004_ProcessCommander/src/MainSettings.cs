@@ -4,6 +4,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
+using ProcessCommander.AppBase;
 using ProcessCommander.Design;
 
 namespace ProcessCommander {
@@ -98,7 +99,7 @@ namespace ProcessCommander {
 					cbPasswordProtect.Checked		= false;
 				}
 
-			} catch(System.InvalidCastException ex) {
+			} catch(System.FormatException ex) {
 				
 				MainForm.App.SettingsError(ex.Message);
 
@@ -165,15 +166,15 @@ namespace ProcessCommander {
 
 			bool r = true;
 
-			int p = MainForm.App.GetPassword();
+			string p = MainForm.App.GetPassword();
 
 			if (cbPasswordProtect.Checked) {
 
-				if (p != -1) {
+				if (p != null) {
 
-					if (tbOldPassword.Text.GetHashCode() == p) {
+					if (ApplicationObject.HashPassword(tbOldPassword.Text, p) == p) {
 						if (tbNewPassword.Text.Length > 4) { 
-							MainForm.App.SetPassword( tbNewPassword.Text.GetHashCode() );
+							MainForm.App.SetPassword( ApplicationObject.HashPassword(tbNewPassword.Text, null) );
 							r = true;
 						} else {
 							Msg.ShowWarning("Heslo musí obsahovat minimálně 5 znaků");
@@ -186,7 +187,7 @@ namespace ProcessCommander {
 
                 } else {
 					if (tbNewPassword.Text.Length > 4) { 
-						MainForm.App.SetPassword( tbNewPassword.Text.GetHashCode() );
+						MainForm.App.SetPassword( ApplicationObject.HashPassword(tbNewPassword.Text, null) );
 						r = true;
 					} else {
 						Msg.ShowWarning("Heslo musí obsahovat minimálně 5 znaků");

@@ -413,7 +413,9 @@ namespace ProcessCommander {
         }
 
         private void btnCheckForUpdates_Click(object sender, EventArgs e) {
-            new UpdatesForm().ShowDialog();
+            using (UpdatesForm updatesForm = new UpdatesForm()) {
+                updatesForm.ShowDialog();
+            }
         }
 
         private void btnHelp_Click(object sender, EventArgs e) {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using Microsoft.Win32;
 using System.Reflection;
+using System.Security.Cryptography;
 using ProcessCommander.Units;
 using ProcessCommander.Units.UnitCore;
 using ProcessCommander.Design;
@@ -302,9 +303,10 @@ namespace ProcessCommander.AppBase
 				if( sk1.GetValue("ProcessCommander") != null )
 					sk1.DeleteValue("ProcessCommander");
 			}            
+			sk1.Close();
 		}
 		
-		public int GetPassword()
+		public string GetPassword()
 		{												
 			try 
 			{
@@ -316,7 +318,7 @@ namespace ProcessCommander.AppBase
 			{
 				SettingsError( e.Message );
 				
-				return -1;
+				return null;
 			}
 			
 			RegistryKey rk = Registry.LocalMachine;
@@ -329,11 +331,15 @@ namespace ProcessCommander.AppBase
 				{
                 	try
                 	{
-						return Convert.ToInt32( rk.GetValue("Password") );
+						// Only a value in the "salt:hash" form of HashPassword counts as a password.
+						string password = (string) rk.GetValue("Password");
+						Convert.FromBase64String( password.Split(':')[0] );
+						Convert.FromBase64String( password.Split(':')[1] );
+						return password;
 					}
                 	catch
                 	{
-                		return -1;
+                		return null;
                 	}
 				}				
 			}
@@ -342,16 +348,33 @@ namespace ProcessCommander.AppBase
 			    Registry.LocalMachine.CreateSubKey("SOFTWARE\\Alviren\\ProcessCommander\\3.0");
 			}	
 			
-			return -1;
+			return null;
 		}
 		
-		public void SetPassword( int password )
+		/// <summary>
+		/// Salted PBKDF2 (SHA-256) hash of a password as "salt:hash" in Base64. A null salt makes a new
+		/// random one; with a stored value as the salt the result equals that value only for its password.
+		/// </summary>
+		public static string HashPassword( string password, string salt )
+		{
+			byte[] saltBytes = salt == null ? new byte[16] : Convert.FromBase64String( salt.Split(':')[0] );
+			
+			if( salt == null )
+				using( RandomNumberGenerator random = RandomNumberGenerator.Create() )
+					random.GetBytes( saltBytes );
+			
+			using( Rfc2898DeriveBytes hash = new Rfc2898DeriveBytes( password, saltBytes, 10000, HashAlgorithmName.SHA256 ) )
+				return Convert.ToBase64String( saltBytes ) + ":" + Convert.ToBase64String( hash.GetBytes( 32 ) );
+		}
+		
+		public void SetPassword( string password )
 		{			
         	RegistryKey rk = Registry.LocalMachine;
         	
         	rk = rk.OpenSubKey("SOFTWARE\\Alviren\\ProcessCommander\\3.0", true);
 
-        	rk.SetValue("Password", password.ToString());
+        	rk.SetValue("Password", password);
+        	rk.Close();
 		}
 		
 		public void RemovePassword()
@@ -365,13 +388,14 @@ namespace ProcessCommander.AppBase
 				rk.DeleteValue("Password");
 			}
 			catch{}
+			rk.Close();
 		}
 		
 		public bool CheckPassword()
 		{
-			int password = GetPassword();
+			string password = GetPassword();
 				
-			if( password != -1 )
+			if( password != null )
 			{					
 				PasswordForm passwordForm = new PasswordForm( password );
 				

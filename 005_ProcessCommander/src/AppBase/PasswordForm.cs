@@ -16,9 +16,9 @@ namespace ProcessCommander.AppBase
 		private ProcessCommander.Design.exButton btnOK;
 		private System.Windows.Forms.ToolTip toolTip;
 		
-		private int password;
+		private string password;
 		
-		public PasswordForm( int password )
+		public PasswordForm( string password )
 		{
 			this.password = password;
 			
@@ -52,7 +52,7 @@ namespace ProcessCommander.AppBase
 		
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
-			if( password == tbPassword.Text.GetHashCode() )
+			if( password == ApplicationObject.HashPassword( tbPassword.Text, password ) )
 			{
 				this.DialogResult = DialogResult.OK;
 				Close();
