@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using ProcessCommander.AppBase;
 using ProcessCommander.AppSettings;
+using ProcessCommander.Design;
 using ProcessCommander.Units;
 using Xunit;
 
@@ -28,6 +30,45 @@ namespace ProcessCommander.Tests
             Assert.Equal("1.1", loaded.GetValue("version"));
 
             Assert.False(new Settings("Missing" + Guid.NewGuid().ToString("N")).Load());
+        }
+
+        [Fact]
+        public void SettingsAndPanelsCompareAndDisposeWithNothingRecorded()
+        {
+            Settings settings = new Settings("Same");
+            Assert.False(settings.Equals(new Settings("Same")));
+            Assert.True(settings.Equals(settings));
+            settings.GetHashCode();
+
+            ControlPanel empty = new ControlPanel();
+            ControlPanel panel = new ControlPanel(0, "Panel", false, false, true, new Button[0], new ColumnHeader[0], null);
+            Assert.False(empty.Equals(null));
+            Assert.False(empty.Equals(panel));
+            Assert.True(empty.Equals(empty));
+            empty.GetHashCode();
+            panel.Items.Add(new ListViewItem("a"));
+            panel.Dispose();
+            Assert.Empty(panel.Items);
+        }
+
+        [Fact]
+        public void ProcessMonitorReportsAStartAndAnExitInTheSameTick()
+        {
+            ProcessCommander.ProcessMonitor.ProcessMonitor monitor = new ProcessCommander.ProcessMonitor.ProcessMonitor();
+            List<int> started = new List<int>(), exited = new List<int>();
+            monitor.ProcessStarted += (s, e) => started.Add(e.Process.Id);
+            monitor.ProcessExited += (s, e) => exited.Add(e.Process.Id);
+            Process old = Process.Start("sleep", "30");
+            HostTests.Call(monitor, "mainTimer_Tick", monitor, EventArgs.Empty);
+
+            Process young = Process.Start("sleep", "30");
+            old.Kill();
+            old.WaitForExit();
+            HostTests.Call(monitor, "mainTimer_Tick", monitor, EventArgs.Empty);
+            young.Kill();
+
+            Assert.Contains(young.Id, started);
+            Assert.Contains(old.Id, exited);
         }
 
         [Fact]

@@ -24,7 +24,7 @@ namespace ProcessCommander.AppBase
 		{
 			SelectedItem item = (SelectedItem)obj;
 			
-			if( item.unitId.Equals(unitId) && item.listViewItems.Equals(listViewItems) )
+			if( item.unitId.Equals(unitId) && Object.Equals(item.listViewItems, listViewItems) )
 				return true;
 			
 			return false;
@@ -32,7 +32,7 @@ namespace ProcessCommander.AppBase
 		
 		public override int GetHashCode()
 		{
-			return unitId.GetHashCode() ^ listViewItems.GetHashCode();
+			return unitId.GetHashCode() ^ ( listViewItems == null ? 0 : listViewItems.GetHashCode() );
     	}
 		
 		public override string ToString()

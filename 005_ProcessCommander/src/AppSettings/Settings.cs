@@ -189,9 +189,8 @@ namespace ProcessCommander.AppSettings
         public override bool Equals(object obj)
         {
             Settings o = (Settings)obj;
-            // This throws when _exception is null on the other instance, which is the normal
-            // state. Dictionaries are compared by reference.
-            return (o._data.Equals(this._data) && o._exception.Equals(this._exception)
+            // Dictionaries and exceptions are compared by reference; no recorded exception is null.
+            return (o._data.Equals(this._data) && Object.Equals(o._exception, this._exception)
                 && o._name.Equals(this._name)) ? true : false;
         }
         /// <summary>
@@ -200,8 +199,8 @@ namespace ProcessCommander.AppSettings
         /// <returns>Hash kod</returns>
         public override int GetHashCode()
         {
-            // This throws while no exception has been recorded.
-            return _data.GetHashCode() ^ _exception.GetHashCode() ^ Name.GetHashCode();
+            // No recorded exception counts as 0.
+            return _data.GetHashCode() ^ (_exception == null ? 0 : _exception.GetHashCode()) ^ Name.GetHashCode();
         }
         /// <summary>
         /// Vraci retezec s umistenim a nazvem tridy.

@@ -34,7 +34,7 @@ namespace ProcessCommander.Design
         /// </summary>
         public ControlPanel()
         {
-            this.Id = -1;
+            this._id = -1;
             this.Tittle = "N/A";
             this.EnableSettings = this.Multiselect = false;
             InitControls();
@@ -93,11 +93,11 @@ namespace ProcessCommander.Design
                 if (this.Buttons.Count > 0)
                 {
                     // The x position grows by width plus gap per existing button. With the first
-                    // button at 16, the second lands at 1*120 + 1*10 + 10 = 140 and the third at
-                    // 2*120 + 2*10 + 10 = 270.
+                    // button at 16, the second lands at 1*120 + 1*10 + 16 = 146 and the third at
+                    // 2*120 + 2*10 + 16 = 276.
                     buttons[i].Location = new Point((this.Buttons.Count * ControlPanel.BUTTON_WIDTH)
                         + (this.Buttons.Count * ControlPanel.BUTTON_SPACE)
-                        + ControlPanel.BUTTON_SPACE, ControlPanel.LOCATION_Y);
+                        + 16, ControlPanel.LOCATION_Y);
                 }
                 else
                 {
@@ -128,7 +128,7 @@ namespace ProcessCommander.Design
             set
             {
                 // Negative ids are silently ignored, so the previous id stays in place. The
-                // default constructor therefore leaves the field at its default of 0, not -1.
+                // default constructor therefore writes its -1 to the field.
                 if (value > -1)
                 {
                     _id = value;
@@ -224,10 +224,9 @@ namespace ProcessCommander.Design
         /// <returns>Cele cislo</returns>
         public override int GetHashCode()
         {
-            // This throws when ContextMenu or Tittle is null, which is the case after the default
-            // constructor for ContextMenu.
-            return Buttons.GetHashCode() ^ ColumnHeaders.GetHashCode() ^ ContextMenu.GetHashCode() ^
-                EnableSettings.GetHashCode() ^ Id.GetHashCode() ^ Items.GetHashCode() ^ Tittle.GetHashCode();
+            // A null ContextMenu or Tittle, as after the default constructor, counts as 0.
+            return Buttons.GetHashCode() ^ ColumnHeaders.GetHashCode() ^ (ContextMenu == null ? 0 : ContextMenu.GetHashCode()) ^
+                EnableSettings.GetHashCode() ^ Id.GetHashCode() ^ Items.GetHashCode() ^ (Tittle == null ? 0 : Tittle.GetHashCode());
         }
         /// <summary>
         /// Porovnani.
@@ -236,12 +235,12 @@ namespace ProcessCommander.Design
         /// <returns>True nebo false</returns>
         public override bool Equals(object obj)
         {
-            // The cast throws for any object that is not a ControlPanel, and a null argument
-            // throws on member access. The lists are compared by reference, not by their contents.
-            ControlPanel o = (ControlPanel)obj;
-            if (o.Buttons.Equals(this.Buttons) && o.ColumnHeaders.Equals(this.ColumnHeaders)
-                && o.ContextMenu.Equals(this.ContextMenu) && o.EnableSettings.Equals(this.EnableSettings)
-                && o.Id.Equals(this.Id) && o.Items.Equals(this.Items) && o.Tittle.Equals(this.Tittle))
+            // Null or any object that is not a ControlPanel is not equal. The lists are compared by
+            // reference, not by their contents.
+            ControlPanel o = obj as ControlPanel;
+            if (o != null && o.Buttons.Equals(this.Buttons) && o.ColumnHeaders.Equals(this.ColumnHeaders)
+                && Object.Equals(o.ContextMenu, this.ContextMenu) && o.EnableSettings.Equals(this.EnableSettings)
+                && o.Id.Equals(this.Id) && o.Items.Equals(this.Items) && Object.Equals(o.Tittle, this.Tittle))
                 return true;
             return false;
         }
@@ -250,12 +249,13 @@ namespace ProcessCommander.Design
         /// </summary>
         public void Dispose()
         {
-            // ContextMenu.Dispose throws when no menu was assigned. Because it runs before
-            // Items.Clear, the items then stay in the list.
+            // A panel with no context menu has none to dispose.
             this.Buttons.Clear();
             this.ColumnHeaders.Clear();
             this.Images.Images.Clear();
-            this.ContextMenu.Dispose();
+            this.Images.Dispose();
+            if (this.ContextMenu != null)
+                this.ContextMenu.Dispose();
             this.Items.Clear();
         }
         /// <summary>

@@ -63,7 +63,7 @@ namespace ProcessCommander.ProcessMonitor
         /// <returns>Cele cislo</returns>
         public override int GetHashCode()
         {
-            return _process.GetHashCode() ^ _time.GetHashCode();
+            return _process.Id.GetHashCode() ^ _time.GetHashCode();
         }
     }
     /// <summary>
@@ -154,9 +154,9 @@ namespace ProcessCommander.ProcessMonitor
             try
             {
                 Process[] current = Process.GetProcesses();
-                // Only a grown count is scanned for new processes. If one process exits while
-                // another starts within the same tick, neither event fires.
-                if (current.Length > _previous.Count)
+                // Every tick compares the ids, so a start and an exit within the same tick are both
+                // found even when the count stays the same.
+                if (_previous.Count > 0)
                 {
                     for (int i = 0; i < current.Length; i++)
                     {
@@ -180,8 +180,7 @@ namespace ProcessCommander.ProcessMonitor
                         }
                     }
                 }
-                // By the same count rule, exits are only detected when the total shrank.
-                if (current.Length < _previous.Count && _previous.Count > 0)
+                if (_previous.Count > 0)
                 {
                     foreach (Process process in _previous)
                     {

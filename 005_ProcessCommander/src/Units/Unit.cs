@@ -102,7 +102,7 @@ namespace ProcessCommander.Units
 		
 		public override int GetHashCode()
 		{
-			return Code.GetHashCode() ^ UnitId.GetHashCode();
+			return Code.GetHashCode();
 		}
 
 		public int CompareTo( Unit other )
