@@ -250,12 +250,12 @@ namespace ProcessCommander.Tests
             try
             {
                 TreeView tree = Field<TreeView>(explorer, "tvModules");
-                DateTime end = DateTime.Now.AddSeconds(60);
-                while (!Field<Button>(explorer, "btnShowAll").Enabled && DateTime.Now < end)
+                Action<Func<bool>> until = done =>
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                    for (DateTime end = DateTime.Now.AddSeconds(60); !done() && DateTime.Now < end; Thread.Sleep(10))
+                        Application.DoEvents();
+                };
+                until(() => Field<Button>(explorer, "btnShowAll").Enabled);
                 TreeNode process = tree.Nodes.Cast<TreeNode>().Single();
                 Assert.Equal(Me.ProcessName, process.Text);
                 Assert.Equal((byte)1, process.Tag);
@@ -281,6 +281,20 @@ namespace ProcessCommander.Tests
 
                 Field<Button>(explorer, "btnSearch").PerformClick();
                 Assert.Same(process, tree.Nodes[0]);
+
+                // Search is refused while Show All lists every process, so the child is listed once.
+                Func<bool> idle = () => new[] { "allModulesUpdater", "currentModuleUpdater", "moduleSearcher" }
+                    .All(w => !Field<System.ComponentModel.BackgroundWorker>(explorer, w).IsBusy);
+                Process child = StartChild();
+                try
+                {
+                    Field<TextBox>(explorer, "tbModuleName").Text = child.ProcessName;
+                    Field<Button>(explorer, "btnShowAll").PerformClick();
+                    Field<Button>(explorer, "btnSearch").PerformClick();
+                    until(idle);
+                    Assert.Single(tree.Nodes.Cast<TreeNode>(), n => n.Text == child.ProcessName);
+                }
+                finally { Stop(child); }
             }
             finally { explorer.Close(); }
         }

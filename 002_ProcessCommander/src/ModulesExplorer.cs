@@ -126,11 +126,11 @@ namespace ProcessCommander
             this.tvModules.Nodes.Clear();
             //Aktualizace formuláře
             this.progressBar.Style = ProgressBarStyle.Marquee;
-            // This handler also runs when the Show All button is clicked. The button stays
-            // disabled until a worker's RunWorkerCompleted turns it back on, so the same worker
-            // cannot be started twice.
+            // This handler also runs when the Show All button is clicked. Show All and Search stay
+            // disabled until a worker's RunWorkerCompleted turns them back on, so no worker is
+            // started while another runs.
             this.labelProgress.Text = "Načítám procesy ..";
-            this.btnShowAll.Enabled = false;
+            this.btnShowAll.Enabled = this.btnSearch.Enabled = false;
             //Pokud je zadán specifický proces, analyzuje se ( využívá ti na Click tlačítka )
             if (process != null)
             {
@@ -224,7 +224,7 @@ namespace ProcessCommander
         {
             this.labelProgress.Text = "Hotovo";
             this.progressBar.Style = ProgressBarStyle.Blocks;
-            this.btnShowAll.Enabled = true;
+            this.btnShowAll.Enabled = this.btnSearch.Enabled = true;
         }
 
         private void currentModuleUpdater_DoWork(object sender, DoWorkEventArgs e)
@@ -243,7 +243,7 @@ namespace ProcessCommander
         {
             this.labelProgress.Text = "Hotovo";
             this.progressBar.Style = ProgressBarStyle.Blocks;
-            this.btnShowAll.Enabled = true;
+            this.btnShowAll.Enabled = this.btnSearch.Enabled = true;
             // A single process was loaded, so its node is expanded to show the modules straight
             // away.
             foreach (TreeNode node in this.tvModules.Nodes)
