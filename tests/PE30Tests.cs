@@ -295,6 +295,17 @@ namespace ProcessCommander.Tests
                     Assert.Single(tree.Nodes.Cast<TreeNode>(), n => n.Text == child.ProcessName);
                 }
                 finally { Stop(child); }
+
+                // "Search this module" on the first result is refused while the search still runs.
+                Field<TextBox>(explorer, "tbModuleName").Text = "libc.so.6";
+                Field<Button>(explorer, "btnSearch").PerformClick();
+                until(() => tree.Nodes.Count > 0);
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                ContextMenuStrip menu = Field<ContextMenuStrip>(explorer, "contextMenu");
+                menu.Show(explorer, 0, 0);
+                Field<ToolStripMenuItem>(explorer, "searchThisModuleToolStripMenuItem").PerformClick();
+                menu.Close();
+                until(idle);
             }
             finally { explorer.Close(); }
         }

@@ -412,7 +412,9 @@ namespace ProcessCommander
                     }
                     else
                     {
-                        this.searchThisModuleToolStripMenuItem.Enabled = this.exportToolStripMenuItem.Enabled = true;
+                        // Like the Search button, search is off while a worker runs.
+                        this.searchThisModuleToolStripMenuItem.Enabled = this.btnSearch.Enabled;
+                        this.exportToolStripMenuItem.Enabled = true;
                     }
                 }
                 else
