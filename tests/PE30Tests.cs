@@ -327,8 +327,11 @@ namespace ProcessCommander.Tests
                 Assert.Equal("Id procesu:", rows.Items[7].Text);
                 Assert.Equal(Me.Id.ToString(), rows.Items[7].SubItems[1].Text);
 
+                // Ctrl+C reaches the copy item with no row selected, as before the menu ever opened.
+                ToolStripMenuItem copy = Field<ToolStripMenuItem>(info, "copyToClipboardToolStripMenuItem");
+                copy.PerformClick();
                 rows.Items[7].Selected = true;
-                Field<ToolStripMenuItem>(info, "copyToClipboardToolStripMenuItem").PerformClick();
+                copy.PerformClick();
                 Assert.Equal("Id procesu: " + Me.Id, Clipboard.GetText());
 
                 SaveFileDialog dialog = Field<SaveFileDialog>(info, "saveIconDialog");

@@ -358,8 +358,8 @@ namespace ProcessCommander
 
         private void cmContextMenu_Opening( object sender, CancelEventArgs e )
         {
-            // Copy is enabled only when a row is selected, which keeps the copy handler from
-            // building an empty string for the clipboard.
+            // Copy is enabled only when a row is selected. Its Ctrl+C shortcut does not pass
+            // here, so the copy handler skips an empty text itself.
             if ( lwProperties.SelectedItems.Count > 0 )
             {
                 copyToClipboardToolStripMenuItem.Enabled = true;
@@ -377,7 +377,8 @@ namespace ProcessCommander
                 // space.
                 text = text + item.SubItems[0].Text + " " + item.SubItems[1].Text;
             }
-            Clipboard.SetText( text, TextDataFormat.UnicodeText );
+            if ( text.Length > 0 )
+                Clipboard.SetText( text, TextDataFormat.UnicodeText );
         }
 
         private void ProcessInfo_Load( object sender, EventArgs e )
