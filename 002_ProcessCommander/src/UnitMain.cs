@@ -301,7 +301,8 @@ namespace ProcessCommander
             {
                 Process p = GetSelectedProcess();
                 if (p != null)
-                    _startupManager.PublicMethod_1(p.MainModule.FileName);
+                    try { _startupManager.PublicMethod_1(p.MainModule.FileName); }
+                    catch (System.ComponentModel.Win32Exception err) { Msg.ShowStop("Nemohu zjistit soubor procesu: " + err.Message); }
             }
             else
                 Msg.ShowStop("Pro tuto funkci není nainstalována požadovaná jednotka.");
@@ -311,7 +312,8 @@ namespace ProcessCommander
         {
             Process p = GetSelectedProcess();
             if (p != null)
-                Process.Start(new ProcessStartInfo("explorer.exe", FileNameToPath(p.MainModule.FileName)));
+                try { Process.Start(new ProcessStartInfo("explorer.exe", FileNameToPath(p.MainModule.FileName))); }
+                catch (System.ComponentModel.Win32Exception err) { Msg.ShowStop("Nemohu otevřít složku procesu: " + err.Message); }
         }
         //--- ITM PROCESS INFO CLICK ---
         void itmProcessInfo_Click(object sender, EventArgs e)
@@ -531,15 +533,19 @@ namespace ProcessCommander
             if (p == null) return;
             // The priority is chosen by the clicked item's Name, not its Text, so the Czech
             // captions can change freely.
-            switch (name)
+            try
             {
-                case "itmRealTime": p.PriorityClass = ProcessPriorityClass.RealTime; break;
-                case "itmHigh": p.PriorityClass = ProcessPriorityClass.High; break;
-                case "itmIdle": p.PriorityClass = ProcessPriorityClass.Idle; break;
-                case "itmNormal": p.PriorityClass = ProcessPriorityClass.Normal; break;
-                case "itmBelowNormal": p.PriorityClass = ProcessPriorityClass.BelowNormal; break;
-                case "itmAboveNormal": p.PriorityClass = ProcessPriorityClass.AboveNormal; break;
+                switch (name)
+                {
+                    case "itmRealTime": p.PriorityClass = ProcessPriorityClass.RealTime; break;
+                    case "itmHigh": p.PriorityClass = ProcessPriorityClass.High; break;
+                    case "itmIdle": p.PriorityClass = ProcessPriorityClass.Idle; break;
+                    case "itmNormal": p.PriorityClass = ProcessPriorityClass.Normal; break;
+                    case "itmBelowNormal": p.PriorityClass = ProcessPriorityClass.BelowNormal; break;
+                    case "itmAboveNormal": p.PriorityClass = ProcessPriorityClass.AboveNormal; break;
+                }
             }
+            catch (System.ComponentModel.Win32Exception err) { Msg.ShowStop("Nemohu změnit prioritu procesu: " + err.Message); }
             // The list is refreshed so that the priority column shows the new value.
             UpdateItems();
         }
@@ -562,7 +568,8 @@ namespace ProcessCommander
             {
                 // Kill runs only after the user confirms with Yes.
                 if (Msg.ShowQuestion("Chcete odstranit " + p.ProcessName + " proces ?") == DialogResult.Yes)
-                    p.Kill();
+                    try { p.Kill(); }
+                    catch (System.ComponentModel.Win32Exception err) { Msg.ShowStop("Nemohu odstranit proces: " + err.Message); }
             }
         }
         //--- ITM CLOSE PROCESS CLICK ---
