@@ -509,21 +509,21 @@ namespace ProcessCommander
         {
             Process p = GetSelectedProcess();
             if (p != null)
-                Process.Start("http://search.yahoo.com/search?p=" + p.ProcessName);       
+                Process.Start("http://search.yahoo.com/search?p=" + Uri.EscapeDataString(p.ProcessName));       
         }
         //--- ITM ALTAVISTA CLICK ---
         void itmAltavista_Click(object sender, EventArgs e)
         {
             Process p = GetSelectedProcess();
             if (p != null)
-                Process.Start("http://www.altavista.com/web/results?itag=ody&q=" + p.ProcessName);      
+                Process.Start("http://www.altavista.com/web/results?itag=ody&q=" + Uri.EscapeDataString(p.ProcessName));      
         }
         //--- ITM GOOGLE CLICK ---
         void itmGoogle_Click(object sender, EventArgs e)
         {
             Process p = GetSelectedProcess();
             if (p != null)
-                Process.Start("http://www.google.com/search?hl=en&q=" + p.ProcessName);
+                Process.Start("http://www.google.com/search?hl=en&q=" + Uri.EscapeDataString(p.ProcessName));
         }
         //--- ITM CHANGE PRIORITY CLICK ---
         void itmChangePriority_Click(object sender, EventArgs e)
