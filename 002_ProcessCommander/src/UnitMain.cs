@@ -482,6 +482,8 @@ namespace ProcessCommander
             App.SetImageList(UnitId, images);
             App.AddItems(UnitId, listViewItems.ToArray());
             listViewItems.Clear();  
+            foreach (Process p in processes)
+                p.Dispose();
             btnUpdate.Enabled = true;
         }
         //--------------------------------- GET SELECTED PROCESS -------------------------------------
