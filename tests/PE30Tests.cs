@@ -250,12 +250,12 @@ namespace ProcessCommander.Tests
             try
             {
                 TreeView tree = Field<TreeView>(explorer, "tvModules");
-                DateTime end = DateTime.Now.AddSeconds(60);
-                while (!Field<Button>(explorer, "btnShowAll").Enabled && DateTime.Now < end)
+                Action<Func<bool>> until = done =>
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                    for (DateTime end = DateTime.Now.AddSeconds(60); !done() && DateTime.Now < end; Thread.Sleep(10))
+                        Application.DoEvents();
+                };
+                until(() => Field<Button>(explorer, "btnShowAll").Enabled);
                 TreeNode process = tree.Nodes.Cast<TreeNode>().Single();
                 Assert.Equal(Me.ProcessName, process.Text);
                 Assert.Equal((byte)1, process.Tag);
@@ -281,6 +281,31 @@ namespace ProcessCommander.Tests
 
                 Field<Button>(explorer, "btnSearch").PerformClick();
                 Assert.Same(process, tree.Nodes[0]);
+
+                // Search is refused while Show All lists every process, so the child is listed once.
+                Func<bool> idle = () => new[] { "allModulesUpdater", "currentModuleUpdater", "moduleSearcher" }
+                    .All(w => !Field<System.ComponentModel.BackgroundWorker>(explorer, w).IsBusy);
+                Process child = StartChild();
+                try
+                {
+                    Field<TextBox>(explorer, "tbModuleName").Text = child.ProcessName;
+                    Field<Button>(explorer, "btnShowAll").PerformClick();
+                    Field<Button>(explorer, "btnSearch").PerformClick();
+                    until(idle);
+                    Assert.Single(tree.Nodes.Cast<TreeNode>(), n => n.Text == child.ProcessName);
+                }
+                finally { Stop(child); }
+
+                // "Search this module" on the first result is refused while the search still runs.
+                Field<TextBox>(explorer, "tbModuleName").Text = "libc.so.6";
+                Field<Button>(explorer, "btnSearch").PerformClick();
+                until(() => tree.Nodes.Count > 0);
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                ContextMenuStrip menu = Field<ContextMenuStrip>(explorer, "contextMenu");
+                menu.Show(explorer, 0, 0);
+                Field<ToolStripMenuItem>(explorer, "searchThisModuleToolStripMenuItem").PerformClick();
+                menu.Close();
+                until(idle);
             }
             finally { explorer.Close(); }
         }
@@ -302,8 +327,11 @@ namespace ProcessCommander.Tests
                 Assert.Equal("Id procesu:", rows.Items[7].Text);
                 Assert.Equal(Me.Id.ToString(), rows.Items[7].SubItems[1].Text);
 
+                // Ctrl+C reaches the copy item with no row selected, as before the menu ever opened.
+                ToolStripMenuItem copy = Field<ToolStripMenuItem>(info, "copyToClipboardToolStripMenuItem");
+                copy.PerformClick();
                 rows.Items[7].Selected = true;
-                Field<ToolStripMenuItem>(info, "copyToClipboardToolStripMenuItem").PerformClick();
+                copy.PerformClick();
                 Assert.Equal("Id procesu: " + Me.Id, Clipboard.GetText());
 
                 SaveFileDialog dialog = Field<SaveFileDialog>(info, "saveIconDialog");
