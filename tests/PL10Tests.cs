@@ -108,6 +108,12 @@ namespace ProcessCommander.Tests
             Assert.Equal("Process nebyl v knihovně nalezen.", Search(library, "nothing"));
             Assert.Equal("keylogsvc", name.Text);
             Assert.False(Field<ToolStripProgressBar>(library, "progressBar").Visible);
+
+            // A click while a search still runs starts none; the running one ends as before.
+            Field<ToolStripTextBox>(library, "tbSearch").Text = "bash";
+            Field<ToolStripButton>(library, "btnSearch").PerformClick();
+            Assert.Equal("Process nalezen.", Search(library, "keylogsvc"));
+            Assert.Equal("bash", name.Text);
         }
 
         [Fact]

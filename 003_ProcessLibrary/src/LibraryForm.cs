@@ -123,7 +123,7 @@ namespace ProcessLibrary
 
 		private void btnSearch_Click(object sender, EventArgs e)
 		{
-			if( tbSearch.Text.Length > 0 ) {
+			if( tbSearch.Text.Length > 0 && !backgroundWorker.IsBusy ) {
 				SelectProcess( tbSearch.Text );
 			}
 			
