@@ -14,6 +14,8 @@ namespace ProcessLibrary {
     /// </summary>
     public partial class SendRequestForm : Form {
 
+        private bool _sending;
+
         #region CONSTRUCTORS
         public SendRequestForm() {
             InitializeComponent();
@@ -59,7 +61,7 @@ namespace ProcessLibrary {
         /// Povolí tlačítko odeslání podle textu v textboxu s názvem procesu.
         /// </summary>
         private void tbProcessName_TextChanged(object sender, EventArgs e) {
-            if (tbProcessName.Text.Length > 0) this.btnSed.Enabled = true;
+            if (tbProcessName.Text.Length > 0 && !_sending) this.btnSed.Enabled = true;
             else this.btnSed.Enabled = false;
         }
 
@@ -109,6 +111,7 @@ namespace ProcessLibrary {
                 // which closes the dialog on success. The send button stays disabled until then,
                 // so one request is in flight at a time. The request type is sent as the combo box
                 // display text, not as a RequestType value.
+                _sending = true;
                 _service.SendRequestAsync(cbType.SelectedItem.ToString(), tbProcessName.Text, tbComment.Text);
             } else {
                 this.lStatus.Text = "Server není dostupný.";
@@ -148,6 +151,7 @@ namespace ProcessLibrary {
                 this.lStatus.Text = "Požadavek byl odeslán";
                 this.Close();
             }
+            _sending = false;
             this.btnSed.Enabled = true;
         }
 
