@@ -48,8 +48,11 @@ namespace ProcessCommander.Design
             gp.AddLines(temp);
             gp.CloseFigure();
             // The region is rebuilt on every paint from the current size, so resizing needs no
-            // extra handling; the old Region is replaced each time.
+            // extra handling; the old Region is replaced and disposed each time.
+            System.Drawing.Region old = this.Region;
             this.Region = new System.Drawing.Region(gp);
+            gp.Dispose();
+            if (old != null) old.Dispose();
 
             //now we need to paint the back
             LinearGradientBrush myBrush = null;
@@ -166,7 +169,10 @@ namespace ProcessCommander.Design
             System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
             gp.AddLines(temp);
             gp.CloseFigure();
+            System.Drawing.Region old = this.Region;
             this.Region = new System.Drawing.Region(gp);
+            gp.Dispose();
+            if (old != null) old.Dispose();
 
 
             LinearGradientBrush myBrush = null;
