@@ -125,12 +125,12 @@ namespace ProcessWatcher {
         /// <summary>
         /// Otevře dialog Obnovení databáze.
         /// </summary>
-        private void btnRestoreDB_Click(object sender, EventArgs e) { RestoreDBForm rdb = new RestoreDBForm(); rdb.ShowDialog(); }
+        private void btnRestoreDB_Click(object sender, EventArgs e) { RestoreDBForm rdb = new RestoreDBForm(); rdb.ShowDialog(); rdb.Dispose(); }
 
         /// <summary>
         /// Otevře dialog čištení databáze.
         /// </summary>
-        private void btnCleanDB_Click(object sender, EventArgs e) { CleanDBForm cdb = new CleanDBForm(); cdb.ShowDialog(); }
+        private void btnCleanDB_Click(object sender, EventArgs e) { CleanDBForm cdb = new CleanDBForm(); cdb.ShowDialog(); cdb.Dispose(); }
 
         /// <summary>
         /// Zobrazí nápovědu.
