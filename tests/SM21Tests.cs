@@ -239,6 +239,13 @@ namespace ProcessCommander.Tests
             Tick(monitor);
             Tick(monitor);
             Assert.Equal(new[] { "Removed b=2" }, seen);
+
+            // A rename keeps the count: both events are still raised.
+            seen.Clear();
+            key.DeleteValue("c");
+            key.SetValue("d", "3");
+            Tick(monitor);
+            Assert.Equal(new[] { "Created d=3", "Removed c=3" }, seen);
             Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\" + name);
         }
 

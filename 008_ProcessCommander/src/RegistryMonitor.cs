@@ -62,10 +62,7 @@ namespace ProcessCommander
         private void timer_Tick(object sender, EventArgs e)
         {
             List<KeyValuePair<string, string>> newdata = GetValues();
-            // Additions and removals are looked for only when the count differs. If one value is
-            // renamed, or one is added and another removed in the same three-second window, the
-            // count is equal and neither is reported.
-            if (newdata.Count > data.Count)
+            if (newdata.Count > 0)
             {
                 foreach (KeyValuePair<string, string> item in newdata)
                 {
@@ -73,7 +70,7 @@ namespace ProcessCommander
                         OnCreatedValue(this,RegistryEventType.Created,key, item, DateTime.Now);
                 }
             }
-            else if(newdata.Count < data.Count)
+            if (data.Count > 0)
             {
                 foreach (KeyValuePair<string, string> item in data)
                 {
