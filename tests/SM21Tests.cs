@@ -266,6 +266,8 @@ namespace ProcessCommander.Tests
             Tick(monitor);
             run.DeleteValue(name);
             Tick(monitor);
+            // A modified shortcut is a change, off by default as well.
+            typeof(UnitMain).GetMethod("fileMonitor_Changed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(unit, new object[] { null, new FileSystemEventArgs(WatcherChangeTypes.Changed, folder, name + ".lnk") });
             Msg.ShowBaloon -= balloon;
 
             // By default only new entries are reported.

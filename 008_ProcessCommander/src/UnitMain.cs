@@ -336,8 +336,8 @@ namespace ProcessCommander
         }
 
         /// <summary>
-        /// Created, Deleted and Changed are subscribed. A Changed notification matches no case
-        /// below, so it is recorded and shown with the title "N/A" whatever the settings say.
+        /// Created, Deleted and Changed are subscribed. A Changed notification is reported as a
+        /// change, when the StartupChanges setting allows it.
         /// </summary>
         private void fileMonitor_Changed(object sender, FileSystemEventArgs e)
         {
@@ -358,6 +358,7 @@ namespace ProcessCommander
                     }
                     break;
 
+                case WatcherChangeTypes.Changed:
                 case WatcherChangeTypes.Renamed:
                     if (GetStartupSettings("StartupChanges"))
                     {
