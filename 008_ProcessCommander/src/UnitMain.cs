@@ -746,7 +746,7 @@ namespace ProcessCommander
             // HKLM - startup
             string regKey = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run";
             RegistryKey root = Registry.LocalMachine;
-            RegistryKey key = root.OpenSubKey(regKey, true);
+            RegistryKey key = root.OpenSubKey(regKey);
             paramNames = key.GetValueNames();
 
             foreach (string paramName in paramNames)
@@ -763,7 +763,7 @@ namespace ProcessCommander
 
             // HKLM - runonce
             regKey = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
-            key = root.OpenSubKey(regKey, true);
+            key = root.OpenSubKey(regKey);
             paramNames = key.GetValueNames();
 
             foreach (string paramName in paramNames)
@@ -778,7 +778,7 @@ namespace ProcessCommander
 
             // HKLM - runonceex
             regKey = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\RunOnceEx";
-            key = root.OpenSubKey(regKey, true);
+            key = root.OpenSubKey(regKey);
             paramNames = key.GetValueNames();
 
             foreach (string paramName in paramNames)
