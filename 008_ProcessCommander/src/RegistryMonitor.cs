@@ -82,9 +82,8 @@ namespace ProcessCommander
             foreach(KeyValuePair<string, string> item in data)
             {
                 KeyValuePair<string, string> pair = GetValueByKey(item.Key, newdata);
-                // An empty Key is the "not found" result of GetValueByKey, so values that vanished
-                // are skipped here rather than reported as changed.
-                if (pair.Key != string.Empty && item.Value != pair.Value)
+                // Values that vanished are skipped here rather than reported as changed.
+                if (ContainsKey(item.Key, newdata) && item.Value != pair.Value)
                     OnChangedValue(this,RegistryEventType.Changed, key, pair, DateTime.Now);
             }
             // Replacing the snapshot after comparing makes each difference be reported once, on
@@ -132,11 +131,12 @@ namespace ProcessCommander
         }
 
         /// <summary>
-        /// Dispose only stops polling; the timer and the key stay as they are.
+        /// Dispose stops polling and releases the timer; the key stays as it is.
         /// </summary>
         public void Dispose()
         {
             this.Stop();
+            timer.Dispose();
         }
 
         public delegate void CreatedValueEventHandler(object sender, RegistryEventArgs e);

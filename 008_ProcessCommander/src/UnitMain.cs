@@ -527,7 +527,8 @@ namespace ProcessCommander
                         if (root != null)
                         {
                             // Passing false means a value that is already gone does not throw.
-                            root.OpenSubKey(itms[0].SubItems[3].Text, true).DeleteValue(itms[0].SubItems[0].Text, false);
+                            using (RegistryKey key = root.OpenSubKey(itms[0].SubItems[3].Text, true))
+                                key.DeleteValue(itms[0].SubItems[0].Text, false);
                             UpdateItems();
                         }
                     }
