@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using UpdateManager.Descriptors;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -35,6 +36,18 @@ namespace ProcessCommander.Tests
             Assert.False(File.Exists(Path.Combine(program, "Units", "TE10.dll")));
             Assert.False(File.Exists(kept));
             Assert.Equal(new[] { "PE30;x.pcdr" }, File.ReadAllLines(Path.Combine(program, "Units", "UnitList.txt")));
+        }
+
+        [Fact]
+        public void ReadsFileElementsInsideTheUnitElement()
+        {
+            string descriptor = Path.GetTempFileName();
+            File.WriteAllText(descriptor, "<descriptor><unit name=\"Test\" codeName=\"TE10\" author=\"a\" description=\"d\" version=\"3.0.0.1\" type=\"unit\" supportedVersions=\"3.0\">"
+                + "<file fileName=\"TE10.dll\" download=\"\" target=\"|Current|Units\\TE10.dll\" overwrite=\"true\"/></unit></descriptor>");
+            Descriptor read = new Descriptor(descriptor);
+            File.Delete(descriptor);
+            Assert.Equal(new Version(3, 0, 0, 1), read.NewVersion);
+            Assert.Equal("TE10.dll", read.Files[0].FileName);
         }
 
         static void Run(string program, string arguments)

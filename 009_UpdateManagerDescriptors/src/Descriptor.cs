@@ -41,6 +41,8 @@ namespace UpdateManager.Descriptors
 
       while (reader.Read())
       {
+        if (reader.NodeType == XmlNodeType.EndElement)
+          continue;
         switch (reader.Name)
         {
           case "unit":
