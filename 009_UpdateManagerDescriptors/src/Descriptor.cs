@@ -37,8 +37,7 @@ namespace UpdateManager.Descriptors
 
       this.descriptorPath = fileName;
 
-      XmlReader reader = XmlReader.Create(fileName);
-
+      using (XmlReader reader = XmlReader.Create(fileName))
       while (reader.Read())
       {
         if (reader.NodeType == XmlNodeType.EndElement)
@@ -88,7 +87,6 @@ namespace UpdateManager.Descriptors
             break;
         }
       }
-      reader.Close();
     }
 
     private string FormatTargetPath(string target)
