@@ -239,6 +239,13 @@ namespace ProcessCommander.Tests
             Tick(monitor);
             Tick(monitor);
             Assert.Equal(new[] { "Removed b=2" }, seen);
+
+            // A rename keeps the count: both events are still raised.
+            seen.Clear();
+            key.DeleteValue("c");
+            key.SetValue("d", "3");
+            Tick(monitor);
+            Assert.Equal(new[] { "Created d=3", "Removed c=3" }, seen);
             Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\" + name);
         }
 
@@ -259,6 +266,8 @@ namespace ProcessCommander.Tests
             Tick(monitor);
             run.DeleteValue(name);
             Tick(monitor);
+            // A modified shortcut is a change, off by default as well.
+            typeof(UnitMain).GetMethod("fileMonitor_Changed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(unit, new object[] { null, new FileSystemEventArgs(WatcherChangeTypes.Changed, folder, name + ".lnk") });
             Msg.ShowBaloon -= balloon;
 
             // By default only new entries are reported.

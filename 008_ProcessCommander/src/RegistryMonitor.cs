@@ -62,10 +62,7 @@ namespace ProcessCommander
         private void timer_Tick(object sender, EventArgs e)
         {
             List<KeyValuePair<string, string>> newdata = GetValues();
-            // Additions and removals are looked for only when the count differs. If one value is
-            // renamed, or one is added and another removed in the same three-second window, the
-            // count is equal and neither is reported.
-            if (newdata.Count > data.Count)
+            if (newdata.Count > 0)
             {
                 foreach (KeyValuePair<string, string> item in newdata)
                 {
@@ -73,7 +70,7 @@ namespace ProcessCommander
                         OnCreatedValue(this,RegistryEventType.Created,key, item, DateTime.Now);
                 }
             }
-            else if(newdata.Count < data.Count)
+            if (data.Count > 0)
             {
                 foreach (KeyValuePair<string, string> item in data)
                 {
@@ -85,9 +82,8 @@ namespace ProcessCommander
             foreach(KeyValuePair<string, string> item in data)
             {
                 KeyValuePair<string, string> pair = GetValueByKey(item.Key, newdata);
-                // An empty Key is the "not found" result of GetValueByKey, so values that vanished
-                // are skipped here rather than reported as changed.
-                if (pair.Key != string.Empty && item.Value != pair.Value)
+                // Values that vanished are skipped here rather than reported as changed.
+                if (ContainsKey(item.Key, newdata) && item.Value != pair.Value)
                     OnChangedValue(this,RegistryEventType.Changed, key, pair, DateTime.Now);
             }
             // Replacing the snapshot after comparing makes each difference be reported once, on
@@ -135,11 +131,12 @@ namespace ProcessCommander
         }
 
         /// <summary>
-        /// Dispose only stops polling; the timer and the key stay as they are.
+        /// Dispose stops polling and releases the timer; the key stays as it is.
         /// </summary>
         public void Dispose()
         {
             this.Stop();
+            timer.Dispose();
         }
 
         public delegate void CreatedValueEventHandler(object sender, RegistryEventArgs e);

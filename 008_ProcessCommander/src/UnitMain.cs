@@ -336,8 +336,8 @@ namespace ProcessCommander
         }
 
         /// <summary>
-        /// Created, Deleted and Changed are subscribed. A Changed notification matches no case
-        /// below, so it is recorded and shown with the title "N/A" whatever the settings say.
+        /// Created, Deleted and Changed are subscribed. A Changed notification is reported as a
+        /// change, when the StartupChanges setting allows it.
         /// </summary>
         private void fileMonitor_Changed(object sender, FileSystemEventArgs e)
         {
@@ -358,6 +358,7 @@ namespace ProcessCommander
                     }
                     break;
 
+                case WatcherChangeTypes.Changed:
                 case WatcherChangeTypes.Renamed:
                     if (GetStartupSettings("StartupChanges"))
                     {
@@ -526,7 +527,8 @@ namespace ProcessCommander
                         if (root != null)
                         {
                             // Passing false means a value that is already gone does not throw.
-                            root.OpenSubKey(itms[0].SubItems[3].Text, true).DeleteValue(itms[0].SubItems[0].Text, false);
+                            using (RegistryKey key = root.OpenSubKey(itms[0].SubItems[3].Text, true))
+                                key.DeleteValue(itms[0].SubItems[0].Text, false);
                             UpdateItems();
                         }
                     }
@@ -745,7 +747,7 @@ namespace ProcessCommander
             // HKLM - startup
             string regKey = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run";
             RegistryKey root = Registry.LocalMachine;
-            RegistryKey key = root.OpenSubKey(regKey, true);
+            RegistryKey key = root.OpenSubKey(regKey);
             paramNames = key.GetValueNames();
 
             foreach (string paramName in paramNames)
@@ -762,7 +764,7 @@ namespace ProcessCommander
 
             // HKLM - runonce
             regKey = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
-            key = root.OpenSubKey(regKey, true);
+            key = root.OpenSubKey(regKey);
             paramNames = key.GetValueNames();
 
             foreach (string paramName in paramNames)
@@ -777,7 +779,7 @@ namespace ProcessCommander
 
             // HKLM - runonceex
             regKey = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\RunOnceEx";
-            key = root.OpenSubKey(regKey, true);
+            key = root.OpenSubKey(regKey);
             paramNames = key.GetValueNames();
 
             foreach (string paramName in paramNames)

@@ -37,10 +37,11 @@ namespace UpdateManager.Descriptors
 
       this.descriptorPath = fileName;
 
-      XmlReader reader = XmlReader.Create(fileName);
-
+      using (XmlReader reader = XmlReader.Create(fileName))
       while (reader.Read())
       {
+        if (reader.NodeType == XmlNodeType.EndElement)
+          continue;
         switch (reader.Name)
         {
           case "unit":
@@ -86,7 +87,6 @@ namespace UpdateManager.Descriptors
             break;
         }
       }
-      reader.Close();
     }
 
     private string FormatTargetPath(string target)
