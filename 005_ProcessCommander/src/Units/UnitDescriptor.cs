@@ -31,7 +31,7 @@ namespace ProcessCommander.Units
             {
                 try
                 {
-                    XmlReader reader = XmlReader.Create(descriptor);
+                    using (XmlReader reader = XmlReader.Create(descriptor))
                     while (reader.Read())
                     {
                         // This matches by name only, so an end tag named "unit" would also match.
@@ -49,9 +49,6 @@ namespace ProcessCommander.Units
                             break;
                         }
                     }
-                    // When an exception is thrown, this close is skipped and the reader is left
-                    // open.
-                    reader.Close();
                 }
                 catch (Exception ex)
                 {
