@@ -333,8 +333,9 @@ namespace ProcessCommander.AppBase
                 	{
 						// Only a value in the "salt:hash" form of HashPassword counts as a password.
 						string password = (string) rk.GetValue("Password");
-						Convert.FromBase64String( password.Split(':')[0] );
-						Convert.FromBase64String( password.Split(':')[1] );
+						string[] parts = password.Split(':');
+						Convert.FromBase64String( parts[0] );
+						Convert.FromBase64String( parts[1] );
 						return password;
 					}
                 	catch
