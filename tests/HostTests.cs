@@ -23,9 +23,9 @@ namespace ProcessCommander { public class UnitMain : IUnit {
   public string Code { get { return ""CODE""; } }
   public string Name { get { return ""Test CODE""; } }
   public string HelpCommand { get { return null; } }
-  public bool Load(int unitId, int listViewWidth, IApplication ab, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu) {
-    ab.CreateControlPanel(unitId, Name, new Button[0], new ColumnHeader[] { new ColumnHeader() }, null, false, true, false);
-    ab.AddItems(unitId, new ListViewItem[] { new ListViewItem(""b""), new ListViewItem(""a"") });
+  public bool Load(int unitId, int listViewWidth, IApplication app, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu) {
+    app.CreateControlPanel(unitId, Name, new Button[0], new ColumnHeader[] { new ColumnHeader() }, null, false, true, false);
+    app.AddItems(unitId, new ListViewItem[] { new ListViewItem(""b""), new ListViewItem(""a"") });
     return true;
   }
   public void DoubleClickItem() { System.AppDomain.CurrentDomain.SetData(""DoubleClickItem"", Code); }

@@ -35,7 +35,7 @@ namespace ProcessCommander.Tests
             public object Last1, Last2;
             public string Name { get { return Code; } }
             public string HelpCommand { get { return ""; } }
-            public bool Load(int unitId, int listViewWidth, IApplication ab, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu) { return true; }
+            public bool Load(int unitId, int listViewWidth, IApplication app, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu) { return true; }
             public void AllUnitsLoaded(IUnit[] units) { }
             public void Close() { }
             public void ProcessStarted(Process process) { }

@@ -700,18 +700,18 @@ namespace ProcessCommander
 		/// </summary>
         /// <param name="unitId">Unique UnitCore id</param>
         /// <param name="listViewWidth">Width of ListView control in UnitCore panel</param>
-        /// <param name="ab">App is a reference to Host interface and shared methods</param>
+        /// <param name="app">App is a reference to Host interface and shared methods</param>
         /// <param name="msg">Msg is a reference to msg interface</param>
         /// <param name="mainMenu">Main menu</param>
         /// <param name="contextMenu">ContextMenu</param>
-		public bool Load(int unitId, int listViewWidth, IApplication ab, IMsg msg, 
+		public bool Load(int unitId, int listViewWidth, IApplication app, IMsg msg, 
                             ref System.Windows.Forms.MenuStrip mainMenu, ref System.Windows.Forms.ContextMenuStrip contextMenu)
         {
             // The id and width must be stored before InitComponents, which sizes the columns from
             // _listViewWidth.
             _unitId = unitId;
             _listViewWidth = listViewWidth;
-            _app = ab;
+            _app = app;
             _msg = msg;
             InitComponents();
             // init UnitCore

@@ -20,7 +20,7 @@ namespace ProcessCommander
 
         private ToolStripMenuItem itmLibrary = new ToolStripMenuItem();
 
-        public bool Load(int unitId, int listViewWidth, IApplication ab, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu)
+        public bool Load(int unitId, int listViewWidth, IApplication app, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu)
         {
             _msg = msg;
             try

@@ -35,10 +35,10 @@ namespace ProcessCommander
 
         #region Public methods
 
-        public bool Load(int unitId, int listViewWidth, IApplication ab, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu)
+        public bool Load(int unitId, int listViewWidth, IApplication app, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu)
         {
             _unitId = unitId;
-            _app = ab;
+            _app = app;
             _msg = msg;
 
             _settings = App.CreateSettings("ProcessWatcher");

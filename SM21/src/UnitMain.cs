@@ -643,11 +643,11 @@ namespace ProcessCommander
         /// components are built before CreateControlPanel receives them, and the list is filled
         /// before monitoring starts.
         /// </summary>
-        public bool Load(int unitId, int listViewWidth, IApplication ab, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu)
+        public bool Load(int unitId, int listViewWidth, IApplication app, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu)
         {
             _unitId = unitId;
             _listViewWidth = listViewWidth;
-            _app = ab;
+            _app = app;
             _msg = msg;
 
             // načtení nastavení

@@ -22,7 +22,7 @@ namespace ProcessCommander
         public string Name { get { return "Exporter"; } }
         public string HelpCommand { get { return string.Empty; } }
 
-        public bool Load(int unitId, int listViewWidth, IApplication ab, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu)
+        public bool Load(int unitId, int listViewWidth, IApplication app, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu)
         {
             this.unitId = unitId;
             this.msg = msg;

@@ -13,7 +13,7 @@ namespace ProcessCommander.Units.UnitCore
 		string Name { get; }
 		string HelpCommand { get; }
 		
-		bool Load( int unitId, int listViewWidth, IApplication ab, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu );
+		bool Load( int unitId, int listViewWidth, IApplication app, IMsg msg, ref MenuStrip mainMenu, ref ContextMenuStrip contextMenu );
 		void AllUnitsLoaded( IUnit[] units );
 		void Close();
 		
