@@ -10,7 +10,7 @@ namespace ProcessCommander.Design
         /// <summary>
         /// A single static delegate is shared by all subscribers for the lifetime of the process.
         /// </summary>
-        private static Msg.ShowBaloonEventHandler d;
+        private static Msg.ShowBaloonEventHandler showBaloon;
         /// <summary>
         /// All static message calls go through this one shared AppMsg instance.
         /// </summary>
@@ -24,10 +24,10 @@ namespace ProcessCommander.Design
             // not lose a handler from the combined delegate.
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { d += value; }
+            add { showBaloon += value; }
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { d -= value; }
+            remove { showBaloon -= value; }
         }
         /// <summary>
         /// Udalost po zobrazeni statickeho BaloonTipu.
@@ -41,8 +41,8 @@ namespace ProcessCommander.Design
         {
             ShowBaloonEventArgs e = new ShowBaloonEventArgs(unitId, title, text, style);
             // With no subscriber the balloon is dropped without any error.
-            if (d != null)
-                d(sender, e);
+            if (showBaloon != null)
+                showBaloon(sender, e);
         }
         /// <summary>
         /// Zobrazi informacni status.

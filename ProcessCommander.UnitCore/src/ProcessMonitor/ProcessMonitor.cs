@@ -184,19 +184,16 @@ namespace ProcessCommander.ProcessMonitor
                 {
                     foreach (Process process in _previous)
                     {
-                        bool isExisting = true;
+                        bool hasExited = true;
                         for (int i = 0; i < current.Length; i++)
                         {
                             if (current[i].Id == process.Id)
                             {
-                                // The variable name is inverted: isExisting ends up true only when
-                                // the old process is no longer present, and that is the case that
-                                // raises the exit event.
-                                isExisting = false;
+                                hasExited = false;
                                 break;
                             }
                         }
-                        if (isExisting)
+                        if (hasExited)
                         {
                             // The reported Process is the earlier snapshot object, so querying its
                             // live state after the exit may throw.
