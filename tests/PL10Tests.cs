@@ -126,8 +126,8 @@ namespace ProcessCommander.Tests
             exLabel risk = Field<exLabel>(library, "lSecurityRisk");
             Until(() => risk.Text == "5");
             Assert.Equal(Color.Red, risk.ForeColor);
-            Assert.True(Field<PL10::WindowsApplication1.CheckImage>(library, "ciTrojan").Checked);
-            Assert.False(Field<PL10::WindowsApplication1.CheckImage>(library, "ciVirus").Checked);
+            Assert.True(Field<PL10::ProcessLibrary.CheckImage>(library, "ciTrojan").Checked);
+            Assert.False(Field<PL10::ProcessLibrary.CheckImage>(library, "ciVirus").Checked);
             Assert.Equal("není", Field<exLabel>(library, "lAuthor").Text);
 
             // A row whose flags are empty fails the cast: the status tells it and Previous

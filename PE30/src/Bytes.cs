@@ -61,10 +61,10 @@ namespace ProcessCommander
             string result = val.ToString();
             if (result.Length > spaces)
             {
-                int kratch = result.Length / spaces;
+                int groupCount = result.Length / spaces;
                 int start = result.Length;
                 string end = string.Empty;
-                for (int i = 0; i < kratch; i++)
+                for (int i = 0; i < groupCount; i++)
                 {
                     end = separator + result.Substring(start - spaces, spaces) + end;
                     start = start - spaces;

@@ -23,8 +23,7 @@ namespace ProcessCommander
         /// <summary>
         /// Nodes are told apart by Tag: process nodes carry PROCESS_TAG, module nodes carry
         /// MODULE_TAG, and detail or error lines carry no Tag. The export and context-menu code
-        /// unboxes Tag as byte and compares it with 1 and 2, so the tag must stay a boxed Byte with
-        /// these values.
+        /// unboxes Tag as byte and compares it with these constants, so the tag must stay a boxed Byte.
         /// </summary>
         private const Byte MODULE_TAG = 2;
         /// <summary>
@@ -336,7 +335,7 @@ namespace ProcessCommander
                 if (node != null)
                 {
                     //Proces
-                    if ((byte)node.Tag == 1)
+                    if ((byte)node.Tag == PROCESS_TAG)
                     {
                         if (this.tvModules.SelectedNode != null)
                         {
@@ -362,7 +361,7 @@ namespace ProcessCommander
                         }
                     }
                     else
-                        if ((byte)node.Tag == 2)
+                        if ((byte)node.Tag == MODULE_TAG)
                         {
                             TreeNode mod = this.tvModules.SelectedNode;
                             if (this.tvModules.SelectedNode != null)
@@ -403,7 +402,7 @@ namespace ProcessCommander
                 // for it.
                 if (node.Tag != null)
                 {
-                    if ((byte)node.Tag == 1)
+                    if ((byte)node.Tag == PROCESS_TAG)
                     {
                         // Searching by a process name would look for a module with that name, so
                         // search is turned off for process nodes.

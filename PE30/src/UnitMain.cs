@@ -109,7 +109,7 @@ namespace ProcessCommander
             buttons = new exButton[] { btnUpdate, btnCloseProcess, btnTerminateProcess, btnProcessInfo, btnShowModules };
 
             // init listview columns
-            int w = Convert.ToInt32(_listViewWidth / 5);
+            int w = _listViewWidth / 5;
             //--
             chFileName.Name = "chFileName";
             chFileName.Text = "Soubor";
@@ -461,7 +461,7 @@ namespace ProcessCommander
                     // cannot be opened. If any of them fails, the whole row falls back to "nelze
                     // určit" and the default icon, and only the memory column keeps its value.
                     it.SubItems.AddRange(new string[] { p.MainModule.FileName, 
-                                                    Environment.OSVersion.Platform.ToString()!="Win32Windows" ? TimeSpanToString(DateTime.Now - p.StartTime) : "nelze určit",
+                                                    Environment.OSVersion.Platform != PlatformID.Win32Windows ? TimeSpanToString(DateTime.Now - p.StartTime) : "nelze určit",
                                                     TranslatePriority(p.PriorityClass), 
                                                     mem  });
                     it.ImageKey = p.ProcessName;

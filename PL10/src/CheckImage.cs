@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace WindowsApplication1
+namespace ProcessLibrary
 {
 	/// <summary>
 	/// Display-only check mark with a caption beside it.

@@ -23,12 +23,12 @@ namespace ProcessLibrary
 			this.components = new Container();
 			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(LibraryForm));
 			this.exPanelSingle1 = new ProcessCommander.Design.exPanelSingle();
-			this.ciTrojan = new WindowsApplication1.CheckImage();
-			this.ciVirus = new WindowsApplication1.CheckImage();
-			this.ciSpyware = new WindowsApplication1.CheckImage();
-			this.ciBackgroundProcess = new WindowsApplication1.CheckImage();
-			this.ciUsesNetwork = new WindowsApplication1.CheckImage();
-			this.ciSystemProcess = new WindowsApplication1.CheckImage();
+			this.ciTrojan = new ProcessLibrary.CheckImage();
+			this.ciVirus = new ProcessLibrary.CheckImage();
+			this.ciSpyware = new ProcessLibrary.CheckImage();
+			this.ciBackgroundProcess = new ProcessLibrary.CheckImage();
+			this.ciUsesNetwork = new ProcessLibrary.CheckImage();
+			this.ciSystemProcess = new ProcessLibrary.CheckImage();
 			this.lSecurityRisk = new ProcessCommander.Design.exLabel();
 			this.exLabel6 = new ProcessCommander.Design.exLabel();
 			this.exLabel5 = new ProcessCommander.Design.exLabel();
@@ -291,7 +291,7 @@ namespace ProcessLibrary
 			this.tbSearch.Name = "tbSearch";
 			this.tbSearch.Size = new Size(100, 25);
 			this.tbSearch.ToolTipText = "Název hledaného procesu";
-			this.btnSearch.Image = (Image)Properties.Resources.shell32_dll_209;
+			this.btnSearch.Image = Properties.Resources.shell32_dll_209;
 			this.btnSearch.ImageTransparentColor = Color.Magenta;
 			this.btnSearch.Name = "btnSearch";
 			this.btnSearch.Size = new Size(69, 22);
@@ -307,7 +307,7 @@ namespace ProcessLibrary
 				this.toolStripMenuItem1,
 				this.btnNewRequest
 			});
-			this.btnSendRequest.Image = (Image)Properties.Resources.shell32_dll_146;
+			this.btnSendRequest.Image = Properties.Resources.shell32_dll_146;
 			this.btnSendRequest.ImageTransparentColor = Color.Magenta;
 			this.btnSendRequest.Name = "btnSendRequest";
 			this.btnSendRequest.Size = new Size(120, 22);
@@ -465,17 +465,17 @@ namespace ProcessLibrary
 
 		private ToolTip toolTip;
 
-		private WindowsApplication1.CheckImage ciBackgroundProcess;
+		private ProcessLibrary.CheckImage ciBackgroundProcess;
 
-		private WindowsApplication1.CheckImage ciUsesNetwork;
+		private ProcessLibrary.CheckImage ciUsesNetwork;
 
-		private WindowsApplication1.CheckImage ciSystemProcess;
+		private ProcessLibrary.CheckImage ciSystemProcess;
 
-		private WindowsApplication1.CheckImage ciTrojan;
+		private ProcessLibrary.CheckImage ciTrojan;
 
-		private WindowsApplication1.CheckImage ciVirus;
+		private ProcessLibrary.CheckImage ciVirus;
 
-		private WindowsApplication1.CheckImage ciSpyware;
+		private ProcessLibrary.CheckImage ciSpyware;
 
 		private ToolStripSeparator toolStripSeparator2;
 

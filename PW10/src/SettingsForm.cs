@@ -75,14 +75,14 @@ namespace ProcessWatcher {
         /// Vrátí seznam spuštěných procesů (bez duplikátů).
         /// </summary>
         private static List<string> GetProcesses() {
-            Process[] ck = Process.GetProcesses();
-            string[] ck2 = new string[ck.Length];
+            Process[] processes = Process.GetProcesses();
+            string[] processNames = new string[processes.Length];
             List<string> result = new List<string>();
             // Under Mono a process that ended meanwhile has no name; it is skipped.
-            for (int i = 0; i < ck.Length; i++) { try { ck2[i] = ck[i].ProcessName; } catch (InvalidOperationException) { } }
+            for (int i = 0; i < processes.Length; i++) { try { processNames[i] = processes[i].ProcessName; } catch (InvalidOperationException) { } }
             // Several processes can share a name, for example three instances of one program give
             // one entry; List.Contains makes this quadratic in the process count.
-            for (int i = 0; i < ck2.Length; i++) { if (ck2[i] != null && !result.Contains(ck2[i])) { result.Add(ck2[i]); } }
+            for (int i = 0; i < processNames.Length; i++) { if (processNames[i] != null && !result.Contains(processNames[i])) { result.Add(processNames[i]); } }
             return result;
         }
 
