@@ -632,7 +632,7 @@ namespace ProcessCommander  {
             this.Name = "MainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Process Commander 2006";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainFormNew_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainForm_FormClosed);
             this.Shown += new System.EventHandler(this.MainForm_Shown);
             this.Load += new System.EventHandler(this.MainForm_Load);
             this.msMainMenu.ResumeLayout(false);
@@ -789,7 +789,7 @@ namespace ProcessCommander  {
                 // means the last session ended without closing normally.
                 if (App.Settings.GetValue("appStatus") != null) {
 
-                    if ((string)App.Settings.GetValue("appStatus") == "run") {
+                    if (App.Settings.GetValue("appStatus") == "run") {
                         ErrorForm errForm = new ErrorForm();
                         errForm.ShowDialog();
                     } else {
@@ -935,12 +935,12 @@ namespace ProcessCommander  {
         /// </summary>
         private void CheckControlButtonsSize() {
             // With the list view at y = 42 the space is 330 - 42 = 288.
-            int space = ((int)MAX_Y_FOR_CONTROL_BUTTONS - this.lvMainListView.Location.Y);
+            int space = (MAX_Y_FOR_CONTROL_BUTTONS - this.lvMainListView.Location.Y);
 
             bool repaint = false;
             // The height drops one pixel at a time until count * (height + 4) fits; 8 buttons at
             // 36 need 320, so the height drops to 32 (8 * 36 = 288).
-            while (((int)this.controlButtonsCount * (CONTROL_BUTTON_HEIGHT + CONTROL_BUTTON_VERTICAL_SPACE)) > space) {
+            while ((this.controlButtonsCount * (CONTROL_BUTTON_HEIGHT + CONTROL_BUTTON_VERTICAL_SPACE)) > space) {
                 repaint = true;
                 this.CONTROL_BUTTON_HEIGHT--;
             }
@@ -955,9 +955,9 @@ namespace ProcessCommander  {
                         // Button i moves up by (old height - new height) * i, keeping the gaps
                         // steady; button 0 stays at its place.
                         if (index != 0)
-                            ctrl.Location = new Point(CONTROL_BUTTON_HORIZONTAL_SPACE, (int)ctrl.Location.Y - ((ctrl.Height - (int)this.CONTROL_BUTTON_HEIGHT) * index));
+                            ctrl.Location = new Point(CONTROL_BUTTON_HORIZONTAL_SPACE, ctrl.Location.Y - ((ctrl.Height - this.CONTROL_BUTTON_HEIGHT) * index));
 
-                        ctrl.Height = (int)this.CONTROL_BUTTON_HEIGHT;
+                        ctrl.Height = this.CONTROL_BUTTON_HEIGHT;
                     }
                 }
             }
@@ -1220,8 +1220,8 @@ namespace ProcessCommander  {
                         // does not block the UI.
                         pcServices.CheckUnitsAsync(UserId, Serial, units.ToArray(), Application.ProductVersion);
                     }
-                } catch (Exception msg) {
-                    Msg.ShowWarning("Chyba: " + msg.Message);
+                } catch (Exception ex) {
+                    Msg.ShowWarning("Chyba: " + ex.Message);
                 }
             }
         }
@@ -1275,7 +1275,7 @@ namespace ProcessCommander  {
             }
         }
 
-        private void MainFormNew_FormClosed(object sender, FormClosedEventArgs e) {
+        private void MainForm_FormClosed(object sender, FormClosedEventArgs e) {
             // Shutdown order: stop the file timer and the monitor so no event reaches units being
             // closed, then close units, then save settings.
             this.doUpdatesTimer.Stop();
@@ -1346,8 +1346,8 @@ namespace ProcessCommander  {
             try {
                 ActivateForm activateForm = new ActivateForm();
                 activateForm.Show();
-            } catch (Exception msg) {
-                Msg.ShowError("Selhalo spojení se serverem: " + msg.Message);
+            } catch (Exception ex) {
+                Msg.ShowError("Selhalo spojení se serverem: " + ex.Message);
             }
         }
 
@@ -1367,11 +1367,11 @@ namespace ProcessCommander  {
         /// also starts from the first.
         /// </summary>
         private void itmNextPanel_Click(object sender, EventArgs e) {
-            int swByPanelNumber = app.SelectedUnitId;
+            int currentPanelId = app.SelectedUnitId;
             int index = 0;
 
             for (int i = 0; i < app.ControlPanels.Count; i++) {
-                if (app.ControlPanels[i].Id == swByPanelNumber) {
+                if (app.ControlPanels[i].Id == currentPanelId) {
                     index = i + 1;
                     break;
                 }
@@ -1400,12 +1400,12 @@ namespace ProcessCommander  {
         private void doUpdatesTimer_Tick(object sender, EventArgs e) {
             try {
                 // V adresáři aplikace vyhledá .new soubory, a přepíše jejich namapované soubory, následně je odstraní
-                string filename2;
+                string targetFileName;
                 // Each "name.new" replaces "name" by dropping its last 4 characters, then the
                 // ".new" file is deleted.
                 foreach (string filename in Directory.GetFiles(Application.StartupPath, "*.new")) {
-                    filename2 = filename.Substring(0, filename.Length - 4);
-                    File.Copy(filename, filename2, true);
+                    targetFileName = filename.Substring(0, filename.Length - 4);
+                    File.Copy(filename, targetFileName, true);
                     File.Delete(filename);
                 }
                 // The timer stops only after a full pass succeeds; if a file is still locked, the

@@ -297,7 +297,7 @@ namespace ProcessCommander {
             base.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Správce jednotek";
             base.Shown += new EventHandler(this.UnitsManager_Shown);
-            base.Load += new EventHandler(this.PluginsManager_Load);
+            base.Load += new EventHandler(this.UnitsManager_Load);
             this.cmMenu.ResumeLayout(false);
             base.ResumeLayout(false);
             base.PerformLayout();
@@ -333,7 +333,7 @@ namespace ProcessCommander {
         /// Order matters: installedUnits must exist before Update fills it, and the list must be
         /// filled before the first row can be selected.
         /// </summary>
-        private void PluginsManager_Load(object sender, EventArgs e) {
+        private void UnitsManager_Load(object sender, EventArgs e) {
             this.btnCheckForUpdates.Enabled = MainForm.App.Activated;
             this.installedUnits = new List<UnitDescriptor>();
             this.Update();

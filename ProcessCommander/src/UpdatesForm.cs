@@ -52,8 +52,8 @@ namespace ProcessCommander {
                 // The same data as MainForm.CheckForUpdates sends.
                 RegistryKey hklm = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Alviren\ProcessCommander\3.0");
                 CheckUnits((int)hklm.GetValue("UserId"), (string)hklm.GetValue("Serial"));
-            } catch (Exception msg) {
-                this.lStatus.Text = "Chyba: " + msg.Message;
+            } catch (Exception ex) {
+                this.lStatus.Text = "Chyba: " + ex.Message;
             }
         }
 
